@@ -1,0 +1,9 @@
+/*
+ * Declares MagazineDTO as a type with no members of its own.
+ */
+namespace ZalnoRa.DataTransferObjects
+{
+    public class MagazineDTO
+    {
+    }
+}

@@ -1,0 +1,20 @@
+/*
+ * Describes one magazine issue with ids, links and tags; Tag binds to this namespace's type, ahead
+ * of the imported ZalnoRa.Models.
+ */
+using System.Collections.Generic;
+using ZalnoRa.Models;
+
+namespace ZalnoRa.DataTransferObjects
+{
+    public class MagazineInfo
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public int IssueNumber { get; set; }
+        public string DocumentUrl { get; set; }
+        public string PictureUrl { get; set; }
+
+        public List<Tag> Tags { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+/*
+ * Declares SliderDTO as a type with no members of its own.
+ */
+namespace ZalnoRa.DataTransferObjects
+{
+    public class SliderDTO
+    {
+    }
+}

@@ -1,0 +1,32 @@
+using ZalnoRa.Utils;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace ZalnoRa.Pages
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SikcaSorulanSorularPage : CustomControls.MelritorContentPage
+    {
+        public SikcaSorulanSorularPage ()
+		{
+			// Only the Turkish language setting gets a page address; any other language leaves the
+			// source empty.
+			var url = "";
+			InitializeComponent ();
+			if (Settings.TwoLetterISOLanguage == "tr")
+				url = "https://exporters.example/tr/ihracat-ile-ilgili-sikca-sorulan-sorular";	
+			else url = "";
+
+            CommunicationPageWebView.Navigated += CommunicationPageWebViewNavigated;
+            // Started before the source is set so the spinner covers the first load; Navigated
+            // stops it.
+            LoadingIndicator.IsRunning = true;
+		    CommunicationPageWebView.Source = url;		    
+		}
+
+        void CommunicationPageWebViewNavigated(object sender, WebNavigatedEventArgs e)
+        {
+            LoadingIndicator.IsRunning = false;
+        }
+	}
+}

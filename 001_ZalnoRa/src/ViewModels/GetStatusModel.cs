@@ -1,0 +1,10 @@
+namespace ZalnoRa.ViewModels
+{
+    /// <summary>
+    /// Request body that identifies one fair file.
+    /// </summary>
+    public class GetStatusModel
+    {
+        public int FairFileId { get; set; }
+    }
+}
