@@ -10,12 +10,14 @@ using System.Collections.Generic;
 
 namespace ZalnoRa.DataTransferObjects
 {
-    public class AAFinanceDataDTO
+    public class AAFinanceData
     {
-        public AAFinanceDataDTO()
+        public AAFinanceData()
         {
 
         }
+
+        public AAFinanceDataItem[] DataItems { get; set; }
     }
 
     public class AAFinanceDataItem

@@ -1,9 +1,7 @@
 /*
- * Describes one magazine issue with ids, links and tags; Tag binds to this namespace's type, ahead
- * of the imported ZalnoRa.Models.
+ * Describes one magazine issue with ids, links and tags.
  */
 using System.Collections.Generic;
-using ZalnoRa.Models;
 
 namespace ZalnoRa.DataTransferObjects
 {

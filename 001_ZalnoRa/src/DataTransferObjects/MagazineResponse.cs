@@ -3,7 +3,6 @@
  * results.
  */
 using System.Collections.Generic;
-using ZalnoRa.Models;
 
 namespace ZalnoRa.DataTransferObjects
 {

@@ -3,7 +3,7 @@
  */
 namespace ZalnoRa.DataTransferObjects
 {
-    public class RewardInfo
+    public class RewardObject
     {
         public string RewardName { get; set; }
         public decimal No { get; set; }

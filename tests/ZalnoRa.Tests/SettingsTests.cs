@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Xunit;
+using ZalnoRa.Utils;
+
+namespace ZalnoRa.Tests
+{
+    public class SettingsTests
+    {
+        public SettingsTests()
+        {
+            Environment.SetEnvironmentVariable("ZALNORA_SETTINGS", Path.Combine(Path.GetTempPath(), "zalnora-tests", Guid.NewGuid() + ".json"));
+        }
+
+        [Fact]
+        public void AnnouncmentFilterRoundTripsThroughItsJsonText()
+        {
+            Assert.Empty(Settings.AnnouncmentFilter);
+
+            Settings.AnnouncmentFilter = new List<int> { 3, 7 };
+            Assert.Equal(new[] { 3, 7 }, Settings.AnnouncmentFilter);
+
+            Settings.AnnouncmentFilter = null;
+            Assert.Null(Settings.AnnouncmentFilter);
+        }
+    }
+}
