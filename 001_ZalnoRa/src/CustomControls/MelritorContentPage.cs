@@ -70,7 +70,7 @@ namespace ZalnoRa.CustomControls
             }
             else
             {
-                DisplayAlert(Resources.AppResources.Warning, ((Settings.TwoLetterISOLanguage == "tr") ? "Uygulamadan çıkmak istediğinize emin misiniz?" : "Are you sure to exit the application?"), Resources.AppResources.Yes, Resources.AppResources.No).ContinueWith(task =>
+                DisplayAlert(ZalnoRa.Resources.AppResources.Warning, ((Settings.TwoLetterISOLanguage == "tr") ? "Uygulamadan çıkmak istediğinize emin misiniz?" : "Are you sure to exit the application?"), ZalnoRa.Resources.AppResources.Yes, ZalnoRa.Resources.AppResources.No).ContinueWith(task =>
                 {
                     // The result is true when the Yes button was tapped.
                     if (task.Result)

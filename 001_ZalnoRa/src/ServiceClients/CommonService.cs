@@ -23,7 +23,6 @@ using LinqToTwitter;
 using XamarinForms.Models;
 using Plugin.Connectivity;
 using Rg.Plugins.Popup.Services;
-using ZalnoRa.Views;
 
 namespace ZalnoRa.ServiceClients
 {

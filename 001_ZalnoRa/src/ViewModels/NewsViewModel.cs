@@ -7,7 +7,7 @@ namespace ZalnoRa.ViewModels
     /// <summary>
     /// Holds the announcements shown on the news page.
     /// </summary>
-    public class NewsViewModel : BaseViewModel
+    public class AnnouncmentViewModel : BaseViewModel
     {
         private ObservableCollection<AnnouncmentObject> items;
         public ObservableCollection<AnnouncmentObject> Items
@@ -24,7 +24,7 @@ namespace ZalnoRa.ViewModels
             }
         }
 
-        public NewsViewModel()
+        public AnnouncmentViewModel()
         {
             // Starts empty so bindings have a collection before data arrives.
             Items = new ObservableCollection<AnnouncmentObject>();

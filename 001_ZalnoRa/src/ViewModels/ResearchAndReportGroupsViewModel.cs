@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using ZalnoRa.DataTransferObjects;
-using ZalnoRa.Utils.RestHelpers;
 
 namespace ZalnoRa.ViewModels
 {

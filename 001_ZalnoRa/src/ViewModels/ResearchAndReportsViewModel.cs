@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using ZalnoRa.DataTransferObjects;
-using ZalnoRa.Pages.Research_and_Reports;
 
 namespace ZalnoRa.ViewModels
 {

@@ -1,0 +1,23 @@
+using System.ComponentModel;
+
+namespace ZalnoRa.ViewModels
+{
+    /// <summary>
+    /// Base of the view models: raises PropertyChanged for a named property and offers the
+    /// 16-point base size that lists scale with fontSizeConverter.
+    /// </summary>
+    public class BaseViewModel : INotifyPropertyChanged
+    {
+        public double FontSize16
+        {
+            get { return 16; }
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected void OnPropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}
