@@ -8,7 +8,6 @@
  * server and are made absolute from the request's own scheme and host when sent.
  */
 using System.Globalization;
-using System.Net;
 using System.Text;
 using System.Text.Encodings.Web;
 using System.Text.Json;
@@ -57,7 +56,7 @@ namespace Backend
             {
                 var r = await Body<RegisterDTO>(c);
                 string g = Dev(r?.DeviceCode);
-                if (g == "") return Reply(c, new { Success = false, Errors = new[] { "DeviceCode is required." }, AppVersionUpdate = false });
+                if (Missing(r, g) is string e) return Reply(c, new { Success = false, Errors = new[] { e }, AppVersionUpdate = false });
                 var d = st.Get(g);
                 (d.Token, d.Os, d.AppVersion) = (r.Token, r.Os, r.AppVersion);
                 st.Profile(g);
@@ -73,15 +72,15 @@ namespace Backend
                 if (r == null) p = null;
                 else if (r.ReRegister) p = g == "" ? new Customer { PushNotificationFrequencyId = 2 } : st.Profile(g);
                 else p = st.Find(g)?.Profile;
-                bool ok = p != null && g != "";
-                return Reply(c, new { Success = ok, Errors = ok ? None : new[] { "There is no user with this code." }, CustomerInfo = p });
+                string error = r == null ? "The request is empty." : g == "" ? "DeviceCode is required." : p == null ? "There is no user with this code." : null;
+                return Reply(c, new { Success = error == null, Errors = error == null ? None : new[] { error }, CustomerInfo = p });
             });
 
             app.MapPost("/api/Customer/UpdateProfileInfo", async (HttpContext c) =>
             {
                 var r = await Body<Customer>(c);
                 string g = Dev(r?.DeviceCode);
-                if (g == "") return Reply(c, Sr("DeviceCode is required."));
+                if (Missing(r, g) is string e) return Reply(c, Sr(e));
                 var p = st.Profile(g);
                 (p.FirstName, p.LastName, p.Email, p.Phone, p.CompanyName, p.CompanyTaxNumber, p.IdentityNumber) =
                     (r.FirstName, r.LastName, r.Email, r.Phone, r.CompanyName, r.CompanyTaxNumber, r.IdentityNumber);
@@ -93,7 +92,7 @@ namespace Backend
             {
                 var r = await Body<Customer>(c);
                 string g = Dev(r?.DeviceCode);
-                string error = g == "" ? "DeviceCode is required." : r.PushNotificationFrequencyId is < 1 or > 3 ? "Unknown notification frequency." : null;
+                string error = Missing(r, g) ?? (r.PushNotificationFrequencyId is < 1 or > 3 ? "Unknown notification frequency." : null);
                 if (error != null) return Reply(c, new { Success = false, Errors = new[] { error }, CustomerInfo = (Customer)null });
                 var p = st.Profile(g);
                 p.PushNotificationFrequencyId = r.PushNotificationFrequencyId;
@@ -103,7 +102,7 @@ namespace Backend
             app.MapPost("/api/Customer/GetSectors", async (HttpContext c) =>
             {
                 string s = (await Body<GetSectorsPostObject>(c))?.SearchName;
-                return Reply(c, db.Sectors.Where(x => string.IsNullOrEmpty(s) || x.Description.Contains(s, StringComparison.OrdinalIgnoreCase)));
+                return Reply(c, db.Sectors.Where(x => string.IsNullOrEmpty(s) || Has(x.Description, s)));
             });
 
             app.MapPost("/api/Customer/GetUserSectors", async (HttpContext c) =>
@@ -116,7 +115,7 @@ namespace Backend
             {
                 var r = await Body<NewSectorDTO>(c);
                 string g = Dev(r?.DeviceCode);
-                if (g == "") return Reply(c, Sr("DeviceCode is required."));
+                if (Missing(r, g) is string e) return Reply(c, Sr(e));
                 if (!db.Sectors.Any(x => x.Id == r.SectorId)) return Reply(c, Sr("Unknown sector."));
                 var list = st.Get(g).Sectors;
                 list.Remove(r.SectorId);
@@ -145,8 +144,9 @@ namespace Backend
 
             app.MapPost("/api/Customer/GetMyContacts", async (HttpContext c) =>
             {
-                var d = st.Find(Dev((await Body<RegisterDTO>(c))?.DeviceCode));
-                return Reply(c, new { Success = true, Errors = None, Contacts = d?.Contacts ?? new List<Contact>() });
+                var r = await Body<RegisterDTO>(c);
+                string g = Dev(r?.DeviceCode), e = Missing(r, g);
+                return Reply(c, new { Success = e == null, Errors = e == null ? None : new[] { e }, Contacts = st.Find(g)?.Contacts ?? new List<Contact>() });
             });
 
             app.MapPost("/api/Customer/SubscribeToActivity", async (HttpContext c) =>
@@ -170,7 +170,7 @@ namespace Backend
             {
                 var r = await Body<SubscribeActivityEcartDTO>(c);
                 string owner = Dev(r?.DeviceCode);
-                if (owner == "") return Reply(c, Sr("DeviceCode is required."));
+                if (Missing(r, owner) is string e) return Reply(c, Sr(e));
                 string code = (r.ParticipantCode ?? "").Trim();
                 var part = db.Participants.FirstOrDefault(x => Same(x.Code, code));
                 string g = part?.DeviceCode ?? Dev(code);
@@ -211,7 +211,7 @@ namespace Backend
                 else
                     q = q.Where(m => m.GroupId == 0 ? d == null || d.Categories.Contains(m.CategoryId) : st.InGroup(g, m.GroupId));
                 if (!string.IsNullOrEmpty(r.SearchName))
-                    q = q.Where(m => m.Title.Contains(r.SearchName, StringComparison.OrdinalIgnoreCase) || m.Text.Contains(r.SearchName, StringComparison.OrdinalIgnoreCase));
+                    q = q.Where(m => Has(m.Title, r.SearchName) || Has(m.Text, r.SearchName));
                 int size = r.PageSize > 0 ? r.PageSize : 15;
                 return Reply(c, q.OrderByDescending(m => m.Date).ThenByDescending(m => m.Id)
                     .Skip(Math.Max(r.PageIndex, 0) * size).Take(size).Select(m => Announcement(m, d)));
@@ -228,7 +228,7 @@ namespace Backend
             {
                 var r = await Body<FavoriteAnnouncmentDTO>(c);
                 string g = Dev(r?.DeviceCode);
-                if (g == "") return Reply(c, Sr("DeviceCode is required."));
+                if (Missing(r, g) is string e) return Reply(c, Sr(e));
                 if (!db.Messages.Any(m => m.Id == r.MessageId)) return Reply(c, Sr("Unknown message."));
                 if (r.Status) st.Get(g).Favorites.Add(r.MessageId);
                 else st.Get(g).Favorites.Remove(r.MessageId);
@@ -239,7 +239,7 @@ namespace Backend
             {
                 var r = await Body<MessageIsReadDTO>(c);
                 string g = Dev(r?.DeviceCode);
-                if (g == "") return Reply(c, Sr("DeviceCode is required."));
+                if (Missing(r, g) is string e) return Reply(c, Sr(e));
                 if (!db.Messages.Any(m => m.Id == r.MessageID)) return Reply(c, Sr("Unknown message."));
                 st.Get(g).Read.Add(r.MessageID);
                 return Reply(c, Sr());
@@ -282,7 +282,7 @@ namespace Backend
                 var issues = db.MagazineGroups.Where(gr => gr.Id == r.MagazineGroupId).SelectMany(gr => gr.Magazines)
                     .Where(m => string.IsNullOrEmpty(r.LanguageCode) || Same(m.Language, r.LanguageCode))
                     .Where(m => r.SearchId == 0 || m.Id == r.SearchId)
-                    .Where(m => string.IsNullOrEmpty(r.SearchName) || m.Name.Contains(r.SearchName, StringComparison.OrdinalIgnoreCase))
+                    .Where(m => string.IsNullOrEmpty(r.SearchName) || Has(m.Name, r.SearchName))
                     .Where(m => r.SearchIssueNumber == 0 || m.IssueNumber == r.SearchIssueNumber)
                     .Where(m => string.IsNullOrEmpty(r.SearchTag) || m.Tags.Any(t => Same(t.Name, r.SearchTag)))
                     .OrderByDescending(m => m.IssueNumber);
@@ -341,7 +341,7 @@ namespace Backend
                 if (term.Length < 3) return Reply(c, new { Success = false, Errors = new[] { "Enter at least 3 characters." }, GtipList = new object[0] });
                 string code = term.Replace(".", "");
                 int size = r.PageSize > 0 ? r.PageSize : 15;
-                var items = db.Gtip.Where(x => x.ItemCode.Replace(".", "").StartsWith(code) || x.ItemName.Contains(term, StringComparison.OrdinalIgnoreCase))
+                var items = db.Gtip.Where(x => x.ItemCode.Replace(".", "").StartsWith(code) || Has(x.ItemName, term))
                     .OrderBy(x => x.ItemCode).Skip(Math.Max(r.PageIndex, 0) * size).Take(size);
                 return Reply(c, new { Success = true, Errors = None, GtipList = items });
             });
@@ -432,6 +432,9 @@ namespace Backend
         static IResult Reply(HttpContext c, object result) =>
             JsonText(c, new { Url = Base(c) + c.Request.Path + c.Request.QueryString, Code = 200, Message = "Ok", Result = result });
 
+        static string Missing(object request, string device) =>
+            request == null ? "The request is empty." : device == "" ? "DeviceCode is required." : null;
+
         static object Sr(params string[] errors) => new { Success = errors.Length == 0, Errors = errors };
 
         static object Subscriber(Customer p) =>
@@ -452,11 +455,14 @@ namespace Backend
 
         static string Dev(string deviceCode) => (deviceCode ?? "").Split('_')[0].Trim();
         static bool Same(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
+        // Contains, ignoring case, accents and the dots of the Turkish i, so "hali" finds "HALI" and "Halı".
+        static bool Has(string text, string part) => text != null && CultureInfo.InvariantCulture.CompareInfo.IndexOf(
+            text.Replace('ı', 'i').Replace('İ', 'i'), part.Replace('ı', 'i').Replace('İ', 'i'), CompareOptions.IgnoreCase | CompareOptions.IgnoreNonSpace) >= 0;
         static string Lang(HttpContext c) => c.Request.Query["languageCode"].ToString() is { Length: > 0 } l ? l : "tr";
         static string FullName(Customer p) => $"{p.FirstName} {p.LastName}".Trim();
         static string TrDate(DateTime d) => $"{d:dd} {Days[(int)d.DayOfWeek]} {Months[d.Month - 1]}";
         static DateTime ThisYear(string monthDay) => DateTime.Parse($"{DateTime.Today.Year}-{monthDay}", CultureInfo.InvariantCulture);
-        static string E(string s) => WebUtility.HtmlEncode(s);
+        static string E(string s) => (s ?? "").Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
 
         static IResult Html(string title, string body) => Results.Content(
             $"<!DOCTYPE html><html><head><meta charset=\"utf-8\"><meta name=\"viewport\" content=\"width=device-width\"><title>{E(title)}</title></head><body><h1>{E(title)}</h1>{body}</body></html>",

@@ -6,12 +6,16 @@ using ZalnoRa.Utils;
 
 namespace ZalnoRa.Tests
 {
-    public class SettingsTests
+    public class SettingsTests : IDisposable
     {
+        readonly string store = Environment.GetEnvironmentVariable("ZALNORA_SETTINGS");
+
         public SettingsTests()
         {
             Environment.SetEnvironmentVariable("ZALNORA_SETTINGS", Path.Combine(Path.GetTempPath(), "zalnora-tests", Guid.NewGuid() + ".json"));
         }
+
+        public void Dispose() => Environment.SetEnvironmentVariable("ZALNORA_SETTINGS", store);
 
         [Fact]
         public void AnnouncmentFilterRoundTripsThroughItsJsonText()

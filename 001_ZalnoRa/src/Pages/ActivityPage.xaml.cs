@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using ZalnoRa.Constants;
 using ZalnoRa.CustomControls;
 using ZalnoRa.DataTransferObjects;
 using ZalnoRa.ServiceClients;
@@ -35,7 +34,7 @@ namespace ZalnoRa.Pages
 
             userService = new UserServices();
 
-            Title = Resources.AppResources.Events;
+            Title = ZalnoRa.Resources.AppResources.Events;
 
             if (!string.IsNullOrWhiteSpace(Utils.Settings.DeviceCode))
             {
@@ -96,12 +95,12 @@ namespace ZalnoRa.Pages
                             }
                             else
                             {
-                                await DisplayAlert(Resources.AppResources.Error, Resources.AppResources.ThereIsNoUserBelongToThisCode, Resources.AppResources.Ok);
+                                await DisplayAlert(ZalnoRa.Resources.AppResources.Error, ZalnoRa.Resources.AppResources.ThereIsNoUserBelongToThisCode, ZalnoRa.Resources.AppResources.Ok);
                             }
                         }
                         catch (Exception exc)
                         {
-                            await DisplayAlert(Resources.AppResources.Error, Resources.AppResources.ThereWasAnUnexpectedError, Resources.AppResources.Ok);
+                            await DisplayAlert(ZalnoRa.Resources.AppResources.Error, ZalnoRa.Resources.AppResources.ThereWasAnUnexpectedError, ZalnoRa.Resources.AppResources.Ok);
                         }
                     });
                 };
@@ -116,7 +115,7 @@ namespace ZalnoRa.Pages
             // With no connection the list is not loaded and the loading indicator keeps running.
             if (!InternetConnectionHelper.IsInternetConnected())
             {
-                DisplayAlert(Resources.AppResources.Error, Resources.AppResources.PleaseCheckYourInternerConnection, Resources.AppResources.Ok);
+                DisplayAlert(ZalnoRa.Resources.AppResources.Error, ZalnoRa.Resources.AppResources.PleaseCheckYourInternerConnection, ZalnoRa.Resources.AppResources.Ok);
                 return;
             }
 
@@ -199,12 +198,12 @@ namespace ZalnoRa.Pages
                         }
                         else
                         {
-                            await DisplayAlert(Resources.AppResources.Error, Resources.AppResources.ThereIsNoUserBelongToThisCode, Resources.AppResources.Ok);
+                            await DisplayAlert(ZalnoRa.Resources.AppResources.Error, ZalnoRa.Resources.AppResources.ThereIsNoUserBelongToThisCode, ZalnoRa.Resources.AppResources.Ok);
                         }
                     }
                     catch (Exception exc)
                     {
-                        await DisplayAlert(Resources.AppResources.Error, Resources.AppResources.ThereWasAnUnexpectedError, Resources.AppResources.Ok);
+                        await DisplayAlert(ZalnoRa.Resources.AppResources.Error, ZalnoRa.Resources.AppResources.ThereWasAnUnexpectedError, ZalnoRa.Resources.AppResources.Ok);
                     }
                 });
             };

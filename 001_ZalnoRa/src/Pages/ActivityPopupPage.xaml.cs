@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using ZalnoRa.Constants;
 using ZalnoRa.DataTransferObjects;
 using ZalnoRa.ServiceClients;
 using ZalnoRa.Utils;
@@ -98,12 +97,12 @@ namespace ZalnoRa.Pages
                     {
                         // Shows only the first server error; if the list is empty the alert
                         // message is null.
-                        await base.DisplayAlert(Resources.AppResources.Error, subscribeUser.Result.Errors.FirstOrDefault(), Resources.AppResources.Ok);
+                        await base.DisplayAlert(ZalnoRa.Resources.AppResources.Error, subscribeUser.Result.Errors.FirstOrDefault(), ZalnoRa.Resources.AppResources.Ok);
                     }
                 }
                 else
                 {
-                    await base.DisplayAlert(Resources.AppResources.Error, Resources.AppResources.ThereWasAnErrorOnRegistration, Resources.AppResources.Ok);
+                    await base.DisplayAlert(ZalnoRa.Resources.AppResources.Error, ZalnoRa.Resources.AppResources.ThereWasAnErrorOnRegistration, ZalnoRa.Resources.AppResources.Ok);
                 }
             }
             else
@@ -130,12 +129,12 @@ namespace ZalnoRa.Pages
                     }
                     else
                     {
-                        await base.DisplayAlert(Resources.AppResources.Error, subscribeUser.Result.Errors.FirstOrDefault(), Resources.AppResources.Ok);
+                        await base.DisplayAlert(ZalnoRa.Resources.AppResources.Error, subscribeUser.Result.Errors.FirstOrDefault(), ZalnoRa.Resources.AppResources.Ok);
                     }
                 }
                 else
                 {
-                    await base.DisplayAlert(Resources.AppResources.Error, Resources.AppResources.ThereWasAnErrorOnRegistration, Resources.AppResources.Ok);
+                    await base.DisplayAlert(ZalnoRa.Resources.AppResources.Error, ZalnoRa.Resources.AppResources.ThereWasAnErrorOnRegistration, ZalnoRa.Resources.AppResources.Ok);
                 }
             }
         }

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using ZalnoRa.Constants;
 using ZalnoRa.CustomControls;
 using ZalnoRa.DataTransferObjects;
-using ZalnoRa.PagesV2;
 using ZalnoRa.ServiceClients;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Essentials;
@@ -23,7 +21,7 @@ namespace ZalnoRa.Pages
             InitializeComponent();
             userService = new UserServices();
 
-            Title = Resources.AppResources.ManageActivity;
+            Title = ZalnoRa.Resources.AppResources.ManageActivity;
 
             // Subscribed here so the contact popup can reopen the scanner after a contact is
             // saved. The int argument is not used.
@@ -60,7 +58,7 @@ namespace ZalnoRa.Pages
                             }
                             catch (Exception exc)
                             {
-                                await DisplayAlert(Resources.AppResources.Error, Resources.AppResources.ThereWasAnUnexpectedError, Resources.AppResources.Ok);
+                                await DisplayAlert(ZalnoRa.Resources.AppResources.Error, ZalnoRa.Resources.AppResources.ThereWasAnUnexpectedError, ZalnoRa.Resources.AppResources.Ok);
                             }
                         });
                     };
@@ -109,7 +107,7 @@ namespace ZalnoRa.Pages
                     }
                     catch (Exception exc)
                     {
-                        await DisplayAlert(Resources.AppResources.Error, Resources.AppResources.ThereWasAnUnexpectedError, Resources.AppResources.Ok);
+                        await DisplayAlert(ZalnoRa.Resources.AppResources.Error, ZalnoRa.Resources.AppResources.ThereWasAnUnexpectedError, ZalnoRa.Resources.AppResources.Ok);
                     }
                 });
             };

@@ -18,7 +18,7 @@ namespace ZalnoRa.Pages
         {
             InitializeComponent();
 
-            Title = Resources.AppResources.Sectors;
+            Title = ZalnoRa.Resources.AppResources.Sectors;
 
             userService = new UserServices();
 

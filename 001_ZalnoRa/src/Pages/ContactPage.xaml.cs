@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Rg.Plugins.Popup.Extensions;
 using ZalnoRa.CustomControls;
 using ZalnoRa.DataTransferObjects;
-using ZalnoRa.Popups;
 using ZalnoRa.Resources;
 using ZalnoRa.ServiceClients;
 using ZalnoRa.Utils;

@@ -80,7 +80,7 @@ namespace ZalnoRa.Pages
 					}
 					else
 					{
-						await DisplayAlert(Resources.AppResources.Error, Resources.AppResources.PleaseCheckYourInternerConnection, Resources.AppResources.Ok);
+						await DisplayAlert(ZalnoRa.Resources.AppResources.Error, ZalnoRa.Resources.AppResources.PleaseCheckYourInternerConnection, ZalnoRa.Resources.AppResources.Ok);
 					}
 				}
 			}
@@ -104,7 +104,7 @@ namespace ZalnoRa.Pages
 			}
 			else
 			{
-				await DisplayAlert(Resources.AppResources.Error, Resources.AppResources.PleaseCheckYourInternerConnection, Resources.AppResources.Ok);
+				await DisplayAlert(ZalnoRa.Resources.AppResources.Error, ZalnoRa.Resources.AppResources.PleaseCheckYourInternerConnection, ZalnoRa.Resources.AppResources.Ok);
 			}
 		}
 		private void Init()
@@ -184,7 +184,7 @@ namespace ZalnoRa.Pages
 			}
 			else
 			{
-				await DisplayAlert(Resources.AppResources.Error, Resources.AppResources.FinanceError, Resources.AppResources.Ok);
+				await DisplayAlert(ZalnoRa.Resources.AppResources.Error, ZalnoRa.Resources.AppResources.FinanceError, ZalnoRa.Resources.AppResources.Ok);
 			}
 		}
 		public async Task GetTweets()
@@ -268,7 +268,7 @@ namespace ZalnoRa.Pages
 						// awaits on a message callback.
 						Device.BeginInvokeOnMainThread(async () =>
 						{
-							if (await DisplayAlert(Resources.AppResources.ApplicationUpdateTitle, Resources.AppResources.ApplicationUpdateText, Resources.AppResources.Update, Resources.AppResources.Close))
+							if (await DisplayAlert(ZalnoRa.Resources.AppResources.ApplicationUpdateTitle, ZalnoRa.Resources.AppResources.ApplicationUpdateText, ZalnoRa.Resources.AppResources.Update, ZalnoRa.Resources.AppResources.Close))
 							{
 								if (Device.RuntimePlatform == "Android")
 								{
@@ -284,8 +284,8 @@ namespace ZalnoRa.Pages
 				}
 				else
 				{
-					await DisplayAlert(Resources.AppResources.RegisterDeviceErrorTitle, string.Format(Resources.AppResources.RegisterDeviceErrorText, registerResult.Message),
-						Resources.AppResources.Ok);
+					await DisplayAlert(ZalnoRa.Resources.AppResources.RegisterDeviceErrorTitle, string.Format(ZalnoRa.Resources.AppResources.RegisterDeviceErrorText, registerResult.Message),
+						ZalnoRa.Resources.AppResources.Ok);
 				}
 			}
 		}
@@ -347,7 +347,7 @@ namespace ZalnoRa.Pages
 		async void EtkinliklerClicked(object sender, EventArgs e)
 		{
 			MobileLogActionInsert("orderTurkey");
-			await Navigation.PushAsync(new WebViewerPage("https://exportra.example/en/orderturkiye?m=1", Resources.AppResources.OrdersTurkey, false, false), false);
+			await Navigation.PushAsync(new WebViewerPage("https://exportra.example/en/orderturkiye?m=1", ZalnoRa.Resources.AppResources.OrdersTurkey, false, false), false);
 		}
 		async void BasvuruMerkeziClicked(object sender, EventArgs e)
 		{
@@ -395,7 +395,7 @@ namespace ZalnoRa.Pages
 			MobileLogActionInsert("exportcompass");
 			if (Settings.TwoLetterISOLanguage == "tr")
 			{
-				await Navigation.PushAsync(new WebViewerPage("https://pusula.exportra.example/", Resources.AppResources.ExportCompass, false, false), false);
+				await Navigation.PushAsync(new WebViewerPage("https://pusula.exportra.example/", ZalnoRa.Resources.AppResources.ExportCompass, false, false), false);
 			}
 			else
 			{

@@ -44,7 +44,7 @@ namespace ZalnoRa.Pages
                 MasterPage.ListView.SelectedItem = new MasterMainPageMenuItem()
                 {
                     Id = 0,
-                    Title = Resources.AppResources.HomePage,
+                    Title = ZalnoRa.Resources.AppResources.HomePage,
                     Icon = "anasayfa.png",
                     TargetType = typeof(MainPage),
                 };

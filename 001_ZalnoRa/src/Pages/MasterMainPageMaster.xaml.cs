@@ -93,12 +93,12 @@ namespace ZalnoRa.Pages
             if ((DateTime.Now.DayOfWeek == DayOfWeek.Saturday) || (DateTime.Now.DayOfWeek == DayOfWeek.Sunday))
             {
                 await DisplayAlert("Dikkat", Settings.TwoLetterISOLanguage == "tr" ? "Şu anda mesai saatleri dışındayız. Eğer iletişim formumuzu kullanarak bize mesaj bırakırsanız size en kısa zamanda yardımcı olabiliriz." : "There are no agents available right now to take your call. Please leave a message from our contact form and we will reply by email.", "Tamam");
-                await Navigation.PushAsync(new WebViewerPage("https://www.exampleorg.example/tr/contact-form.html?m=1", Resources.AppResources.LiveSupport), false);
+                await Navigation.PushAsync(new WebViewerPage("https://www.exampleorg.example/tr/contact-form.html?m=1", ZalnoRa.Resources.AppResources.LiveSupport), false);
             }
             else if (workTimeNow > 18 || workTimeNow < 9)
             {
                 await DisplayAlert("Dikkat", Settings.TwoLetterISOLanguage == "tr" ? "Şu anda mesai saatleri dışındayız. Eğer iletişim formumuzu kullanarak bize mesaj bırakırsanız size en kısa zamanda yardımcı olabiliriz." : "There are no agents available right now to take your call. Please leave a message from our contact form and we will reply by email.", "Tamam");
-                await Navigation.PushAsync(new WebViewerPage("https://www.exampleorg.example/tr/contact-form.html?m=1", Resources.AppResources.LiveSupport), false);
+                await Navigation.PushAsync(new WebViewerPage("https://www.exampleorg.example/tr/contact-form.html?m=1", ZalnoRa.Resources.AppResources.LiveSupport), false);
             }
             else
             {

@@ -46,13 +46,13 @@ namespace ZalnoRa.Pages
             {
                 new CarouselData()
                 {
-                    PictureUrl = Resources.AppResources.Resources_Wizard_Slide01,
+                    PictureUrl = ZalnoRa.Resources.AppResources.Resources_Wizard_Slide01,
                     Id= 1,
                     Url = ""
                 },
                 new CarouselData()
                 {
-                    PictureUrl = Resources.AppResources.Resources_Wizard_Slide02,
+                    PictureUrl = ZalnoRa.Resources.AppResources.Resources_Wizard_Slide02,
                     Id=2,
                     Url = ""
                 }
@@ -78,7 +78,7 @@ namespace ZalnoRa.Pages
             }
             else
             {
-                DisplayAlert(Resources.AppResources.Error, Resources.AppResources.PleaseCheckYourInternerConnection, Resources.AppResources.Ok);
+                DisplayAlert(ZalnoRa.Resources.AppResources.Error, ZalnoRa.Resources.AppResources.PleaseCheckYourInternerConnection, ZalnoRa.Resources.AppResources.Ok);
             }
 
         }
@@ -136,7 +136,7 @@ namespace ZalnoRa.Pages
                             // callback.
                             Device.BeginInvokeOnMainThread(async () =>
                             {
-                                if (await DisplayAlert(Resources.AppResources.ApplicationUpdateTitle, Resources.AppResources.ApplicationUpdateText, Resources.AppResources.Update, Resources.AppResources.Close))
+                                if (await DisplayAlert(ZalnoRa.Resources.AppResources.ApplicationUpdateTitle, ZalnoRa.Resources.AppResources.ApplicationUpdateText, ZalnoRa.Resources.AppResources.Update, ZalnoRa.Resources.AppResources.Close))
                                 {
                                     if (Xamarin.Forms.Device.RuntimePlatform == "Android")
                                     {
@@ -152,7 +152,7 @@ namespace ZalnoRa.Pages
                     }
                     else
                     {
-                        await DisplayAlert(Resources.AppResources.Error, string.Format(Resources.AppResources.RegisterDeviceErrorText, deviceCode), Resources.AppResources.Close);
+                        await DisplayAlert(ZalnoRa.Resources.AppResources.Error, string.Format(ZalnoRa.Resources.AppResources.RegisterDeviceErrorText, deviceCode), ZalnoRa.Resources.AppResources.Close);
                     }
                 }
             }
