@@ -1,6 +1,4 @@
-using ZalnoRa.Models.CommunicationModels;
 using ZalnoRa.Resources;
-using ZalnoRa.Services;
 using ZalnoRa.Utils;
 using Plugin.Share;
 using Plugin.Share.Abstractions;

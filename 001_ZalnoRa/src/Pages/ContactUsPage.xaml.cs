@@ -6,7 +6,6 @@ using ZalnoRa.Utils;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static ZalnoRa.CustomControls.Popups.AlertPopup;
 
 namespace ZalnoRa.Pages
 {

@@ -1,5 +1,3 @@
-using FFImageLoading;
-using FFImageLoading.Forms;
 using Rg.Plugins.Popup.Extensions;
 using System;
 using System.Linq;

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using ZalnoRa.CustomControls;
 using ZalnoRa.DataTransferObjects;
 using ZalnoRa.Resources;
-using ZalnoRa.ServiceAdapters;
 using ZalnoRa.ServiceClients;
 using ZalnoRa.Utils;
 using Xamarin.Essentials;

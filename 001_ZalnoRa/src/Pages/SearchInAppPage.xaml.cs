@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZalnoRa.CustomRenderers;
-using ZalnoRa.Helpers;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -20,7 +19,7 @@ namespace ZalnoRa.Pages
         public SearchInAppPage()
         {
             InitializeComponent();
-            notFoundLabel.Text = Resources.AppResources.Search;
+            notFoundLabel.Text = ZalnoRa.Resources.AppResources.Search;
         }
 
         protected override void OnAppearing()
@@ -38,28 +37,28 @@ namespace ZalnoRa.Pages
         /// joined by " / ", which makes a parent name match its children.
         /// </summary>
         private List<AppPage> _AppPages = new List<AppPage>() {
-            new AppPage() { Key = "Duyurular",  Title =  Resources.AppResources.Announcements  },
-            new AppPage() { Key = "Exhibitions",  Title =  Resources.AppResources.Exhibitions  },
-            new AppPage() { Key = "Events",  Title =  Resources.AppResources.Events  },
-            new AppPage() { Key = "ApplicationCenter",  Title =  Resources.AppResources.ApplicationCenter  },
-            new AppPage() { Key = "SearchMember",  Title =  Resources.AppResources.SearchMember  },
-            new AppPage() { Key = "ExportSupport",  Title =  Resources.AppResources.ExportSupport  },
-            new AppPage() { Key = "FairSupport",  Title =  Resources.AppResources.ExportSupport + " / "+ Resources.AppResources.FairSupport },
-            new AppPage() { Key = "EasyInfo",  Title =   Resources.AppResources.ExportSupport + " / "+ Resources.AppResources.EasyInfo },
-            new AppPage() { Key = "ResearchAndReports",  Title =   Resources.AppResources.ResearchAndReports },
-            new AppPage() { Key = "MagazineGroups",  Title =   Resources.AppResources.Magazines },
-            new AppPage() { Key = "ExportCompass",  Title =   Resources.AppResources.ExportCompass },
-            new AppPage() { Key = "LiveSupport",  Title =   Resources.AppResources.LiveSupport },
-            new AppPage() { Key = "DORBEZA-TEB Girişim Evi",  Title =   Resources.AppResources.ExportSupport + " / "+ Resources.AppResources.FairSupport +  " / DORBEZA-TEB Girişim Evi"  },
-            new AppPage() { Key = "İnosuit",  Title =   Resources.AppResources.ExportSupport + " / "+ Resources.AppResources.FairSupport + " / İnosuit" },
-            new AppPage() { Key = "İnovalig",  Title =   Resources.AppResources.ExportSupport + " / "+ Resources.AppResources.FairSupport + " / İnovalig" },
-            new AppPage() { Key = "İnovaDORBEZA",  Title =   Resources.AppResources.ExportSupport + " / "+ Resources.AppResources.FairSupport + " / İnovaDORBEZA" },
-            new AppPage() { Key = "BGH",  Title =   Resources.AppResources.ExportSupport + " / "+ Resources.AppResources.FairSupport + " / "+ Resources.AppResources.BGH_Istanbul },
-            new AppPage() { Key = "BGH_ANK",  Title =   Resources.AppResources.ExportSupport + " / "+ Resources.AppResources.FairSupport + " / "+ Resources.AppResources.BGH_Ankara },
-            new AppPage() { Key = "GOV_SUP",  Title =   Resources.AppResources.ExportSupport + " / "+ Resources.AppResources.FairSupport + " / "+ Resources.AppResources.GovernmentSupports },
-            new AppPage() { Key = "GREEN_PASS",  Title =   Resources.AppResources.ExportSupport + " / "+ Resources.AppResources.FairSupport + " / "+ Resources.AppResources.GreenPassport },
-            new AppPage() { Key = "Gtip",  Title =   Resources.AppResources.ExportSupport + " / "+ Resources.AppResources.FairSupport + " / "+ Resources.AppResources.GtipCodes  },
-            new AppPage() { Key = "ContactUs",  Title =   Resources.AppResources.ContactUs  ?? ""}
+            new AppPage() { Key = "Duyurular",  Title =  ZalnoRa.Resources.AppResources.Announcements  },
+            new AppPage() { Key = "Exhibitions",  Title =  ZalnoRa.Resources.AppResources.Exhibitions  },
+            new AppPage() { Key = "Events",  Title =  ZalnoRa.Resources.AppResources.Events  },
+            new AppPage() { Key = "ApplicationCenter",  Title =  ZalnoRa.Resources.AppResources.ApplicationCenter  },
+            new AppPage() { Key = "SearchMember",  Title =  ZalnoRa.Resources.AppResources.SearchMember  },
+            new AppPage() { Key = "ExportSupport",  Title =  ZalnoRa.Resources.AppResources.ExportSupport  },
+            new AppPage() { Key = "FairSupport",  Title =  ZalnoRa.Resources.AppResources.ExportSupport + " / "+ ZalnoRa.Resources.AppResources.FairSupport },
+            new AppPage() { Key = "EasyInfo",  Title =   ZalnoRa.Resources.AppResources.ExportSupport + " / "+ ZalnoRa.Resources.AppResources.EasyInfo },
+            new AppPage() { Key = "ResearchAndReports",  Title =   ZalnoRa.Resources.AppResources.ResearchAndReports },
+            new AppPage() { Key = "MagazineGroups",  Title =   ZalnoRa.Resources.AppResources.Magazines },
+            new AppPage() { Key = "ExportCompass",  Title =   ZalnoRa.Resources.AppResources.ExportCompass },
+            new AppPage() { Key = "LiveSupport",  Title =   ZalnoRa.Resources.AppResources.LiveSupport },
+            new AppPage() { Key = "DORBEZA-TEB Girişim Evi",  Title =   ZalnoRa.Resources.AppResources.ExportSupport + " / "+ ZalnoRa.Resources.AppResources.FairSupport +  " / DORBEZA-TEB Girişim Evi"  },
+            new AppPage() { Key = "İnosuit",  Title =   ZalnoRa.Resources.AppResources.ExportSupport + " / "+ ZalnoRa.Resources.AppResources.FairSupport + " / İnosuit" },
+            new AppPage() { Key = "İnovalig",  Title =   ZalnoRa.Resources.AppResources.ExportSupport + " / "+ ZalnoRa.Resources.AppResources.FairSupport + " / İnovalig" },
+            new AppPage() { Key = "İnovaDORBEZA",  Title =   ZalnoRa.Resources.AppResources.ExportSupport + " / "+ ZalnoRa.Resources.AppResources.FairSupport + " / İnovaDORBEZA" },
+            new AppPage() { Key = "BGH",  Title =   ZalnoRa.Resources.AppResources.ExportSupport + " / "+ ZalnoRa.Resources.AppResources.FairSupport + " / "+ ZalnoRa.Resources.AppResources.BGH_Istanbul },
+            new AppPage() { Key = "BGH_ANK",  Title =   ZalnoRa.Resources.AppResources.ExportSupport + " / "+ ZalnoRa.Resources.AppResources.FairSupport + " / "+ ZalnoRa.Resources.AppResources.BGH_Ankara },
+            new AppPage() { Key = "GOV_SUP",  Title =   ZalnoRa.Resources.AppResources.ExportSupport + " / "+ ZalnoRa.Resources.AppResources.FairSupport + " / "+ ZalnoRa.Resources.AppResources.GovernmentSupports },
+            new AppPage() { Key = "GREEN_PASS",  Title =   ZalnoRa.Resources.AppResources.ExportSupport + " / "+ ZalnoRa.Resources.AppResources.FairSupport + " / "+ ZalnoRa.Resources.AppResources.GreenPassport },
+            new AppPage() { Key = "Gtip",  Title =   ZalnoRa.Resources.AppResources.ExportSupport + " / "+ ZalnoRa.Resources.AppResources.FairSupport + " / "+ ZalnoRa.Resources.AppResources.GtipCodes  },
+            new AppPage() { Key = "ContactUs",  Title =   ZalnoRa.Resources.AppResources.ContactUs  ?? ""}
         };
 
         /// <summary>
@@ -109,10 +108,10 @@ namespace ZalnoRa.Pages
                 case "ExportCompass":
                     // These two web pages are pushed without the transition animation, unlike the
                     // other WebViewerPage entries.
-                    await Navigation.PushAsync(new WebViewerPage("https://compass.exporters.example", Resources.AppResources.ExportCompass), false);
+                    await Navigation.PushAsync(new WebViewerPage("https://compass.exporters.example", ZalnoRa.Resources.AppResources.ExportCompass), false);
                     break;
                 case "LiveSupport":
-                     await Navigation.PushAsync(new WebViewerPage("https://mobil.exporters.example/Common/LiveChat", Resources.AppResources.LiveSupport), false);
+                     await Navigation.PushAsync(new WebViewerPage("https://mobil.exporters.example/Common/LiveChat", ZalnoRa.Resources.AppResources.LiveSupport), false);
                     break;
                 case "Profile":
                     await Navigation.PushAsync(new ProfilePage());
@@ -154,16 +153,16 @@ namespace ZalnoRa.Pages
                     await Navigation.PushAsync(new WebViewerPage(url4, "İnovaDORBEZA"));
                     break;
                 case "BGH":
-                    await Navigation.PushAsync(new WebViewerPage("https://istanbul.unions.example/bgh/", Resources.AppResources.BGH_Istanbul));
+                    await Navigation.PushAsync(new WebViewerPage("https://istanbul.unions.example/bgh/", ZalnoRa.Resources.AppResources.BGH_Istanbul));
                     break;
                 case "BGH_ANK":
-                    await Navigation.PushAsync(new WebViewerPage("https://ankara.unions.example/bgh/", Resources.AppResources.BGH_Ankara));
+                    await Navigation.PushAsync(new WebViewerPage("https://ankara.unions.example/bgh/", ZalnoRa.Resources.AppResources.BGH_Ankara));
                     break;
                 case "GOV_SUP":
-                    await Navigation.PushAsync(new WebViewerPage("https://www.exporters.example/tr/basin-odasi-haberler-devlet-yardimlari-rehberi.html", Resources.AppResources.GovernmentSupports));
+                    await Navigation.PushAsync(new WebViewerPage("https://www.exporters.example/tr/basin-odasi-haberler-devlet-yardimlari-rehberi.html", ZalnoRa.Resources.AppResources.GovernmentSupports));
                     break;
                 case "GREEN_PASS":
-                    await Navigation.PushAsync(new WebViewerPage("https://mobil.exporters.example/Common/GreenPassport", Resources.AppResources.GreenPassport));
+                    await Navigation.PushAsync(new WebViewerPage("https://mobil.exporters.example/Common/GreenPassport", ZalnoRa.Resources.AppResources.GreenPassport));
                     break;
                 case "Gtip":
                     await Navigation.PushAsync(new GtipPage());
@@ -201,7 +200,7 @@ namespace ZalnoRa.Pages
                 if(_AppPages.Where(x => x.Title.ToLower().Contains(e.NewTextValue.ToLower())).Count() < 1)
                 {
                     notFoundLabel.IsVisible = true;
-                    notFoundLabel.Text = Resources.AppResources.NotFound;
+                    notFoundLabel.Text = ZalnoRa.Resources.AppResources.NotFound;
                 }
             }
             else
@@ -209,7 +208,7 @@ namespace ZalnoRa.Pages
                 // Empty or whitespace-only input restores the initial prompt that the constructor
                 // set, so the label never keeps "not found" after the box is cleared.
                 notFoundLabel.IsVisible = true;
-                notFoundLabel.Text = Resources.AppResources.Search;
+                notFoundLabel.Text = ZalnoRa.Resources.AppResources.Search;
             }
         }
 

@@ -34,7 +34,7 @@ namespace ZalnoRa.Pages
 
         }
 
-        public void SwipedAction(object sender,SwipedEventArgs e)
+        public void SwipedAction(object sender,SwipeCards.Controls.Arguments.SwipedEventArgs e)
         {
             AnnouncmentObject swipedObject = e.Item as AnnouncmentObject;
             // Assumes every card is an AnnouncmentObject with a non-null DisplayOrder; anything

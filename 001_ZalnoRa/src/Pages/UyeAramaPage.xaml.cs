@@ -1,10 +1,7 @@
-using FFImageLoading.Forms;
-using PanCardView;
 using Plugin.Connectivity;
 using System;
 using ZalnoRa.CustomControls;
 using ZalnoRa.DataTransferObjects;
-using ZalnoRa.Models;
 using ZalnoRa.Resources;
 using ZalnoRa.ServiceClients;
 using ZalnoRa.Utils;
