@@ -12,7 +12,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Diagnostics.Metrics;
+using System.Diagnostics.Tracing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -37,8 +37,7 @@ namespace PhoneStandIn
         static readonly TimeSpan TimeLimit = TimeSpan.FromSeconds(30);
 
         readonly ActivityThread thread;
-        readonly MeterListener http = new MeterListener();
-        int requestsInFlight;
+        readonly HttpRequests http = new HttpRequests();
 
         public Phone(IDictionary<string, string> settings = null)
         {
@@ -47,14 +46,6 @@ namespace PhoneStandIn
 
             FreshProcess();
             thread = new ActivityThread(Assembly.Load("ZalnoRa.Droid"));
-
-            http.InstrumentPublished = (instrument, listener) =>
-            {
-                if (instrument.Meter.Name == "System.Net.Http" && instrument.Name == "http.client.active_requests")
-                    listener.EnableMeasurementEvents(instrument);
-            };
-            http.SetMeasurementEventCallback<long>((instrument, value, tags, state) => Interlocked.Add(ref requestsInFlight, (int)value));
-            http.Start();
         }
 
         /// <summary>
@@ -145,14 +136,14 @@ namespace PhoneStandIn
                 }
                 if (message == null)
                 {
-                    if (Volatile.Read(ref requestsInFlight) > 0)
+                    if (http.InFlight > 0)
                     {
                         message = looper.Next(TimeSpan.FromMilliseconds(20));
                     }
                     else
                     {
                         message = looper.Next(Grace);
-                        if (message == null && Volatile.Read(ref requestsInFlight) <= 0)
+                        if (message == null && http.InFlight <= 0)
                             return;
                     }
                 }
@@ -335,6 +326,31 @@ namespace PhoneStandIn
                 Console.WriteLine("! no web view here");
             else
                 ((FormsAppCompatActivity)thread.TopActivity).Navigate(webView, url);
+        }
+    }
+
+    /// <summary>
+    /// Counts the app's HTTP requests in flight, from HttpClient's own events: a request stops
+    /// once its response has been read in full.
+    /// </summary>
+    sealed class HttpRequests : EventListener
+    {
+        int inFlight;
+
+        public int InFlight => Volatile.Read(ref inFlight);
+
+        protected override void OnEventSourceCreated(EventSource source)
+        {
+            if (source.Name == "System.Net.Http")
+                EnableEvents(source, EventLevel.Informational);
+        }
+
+        protected override void OnEventWritten(EventWrittenEventArgs e)
+        {
+            if (e.EventName == "RequestStart")
+                Interlocked.Increment(ref inFlight);
+            else if (e.EventName == "RequestStop")
+                Interlocked.Decrement(ref inFlight);
         }
     }
 }

@@ -3,7 +3,7 @@
  * menu when it is open, the popups above it and any dialog), printed as text: its title, its
  * toolbar items, then each visible element in tree order: labels, [buttons], name=text of entries,
  * name=on|off of switches, pickers, the rows of lists and carousels with their index, tappable
- * or named images as (file), a web view's address and QR codes. An element is named by its x:Name (XAML
+ * or named images and a page's background image as (file), a web view's address and QR codes. An element is named by its x:Name (XAML
  * sets StyleId to it) or else by the page field that holds it.
  */
 using System;
@@ -57,6 +57,8 @@ namespace PhoneStandIn
         {
             if (element is VisualElement visual && !visual.IsVisible)
                 return;
+            if (element is Page page && page.BackgroundImageSource != null)
+                lines.Add("(" + File(page.BackgroundImageSource) + ")");
             switch (element)
             {
                 case ZXingBarcodeImageView qr:
@@ -246,7 +248,10 @@ namespace PhoneStandIn
             if (root is VisualElement visual && !visual.IsVisible)
                 yield break;
             yield return root;
-            foreach (var child in ((IElementController)root).LogicalChildren)
+            var children = ((IElementController)root).LogicalChildren.AsEnumerable();
+            if (root is ListView list)
+                children = new[] { list.Header, list.Footer }.OfType<Element>().Except(children).Concat(children);
+            foreach (var child in children)
             {
                 foreach (var element in Elements(child))
                     yield return element;
@@ -338,7 +343,9 @@ namespace PhoneStandIn
             switch (input)
             {
                 case SearchBar bar:
-                    bar.OnSearchButtonPressed();
+                    // Android's SearchView submits no query that is empty once trimmed.
+                    if (!string.IsNullOrWhiteSpace(bar.Text))
+                        bar.OnSearchButtonPressed();
                     break;
                 case Entry entry:
                     entry.SendCompleted();

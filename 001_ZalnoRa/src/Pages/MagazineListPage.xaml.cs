@@ -132,10 +132,9 @@ namespace ZalnoRa.Pages
             var magazines = await commonService.GetMagazines(searchMagazineDTO);
             if (magazines != null && magazines.Result != null && magazines.Result.Count > 0)
             {
+                _magazineList.Clear();
                 foreach (var magazine in magazines.Result)
                 {
-                    // Items are appended to the existing list and never cleared, so each
-                    // reappearance of the page adds the same issues again.
                     _magazineList.Add(new MagazineInfo()
                     {
                         PictureUrl = magazine.PictureUrl,
