@@ -236,6 +236,9 @@ namespace PhoneStandIn
                 case "swipe":
                     Swipe(rest);
                     break;
+                case "pull":
+                    Pull(rest);
+                    break;
                 case "link":
                     Link(rest);
                     break;

@@ -294,6 +294,9 @@ namespace PhoneStandIn
                 case ImageButton imageButton:
                     imageButton.SendClicked();
                     return;
+                case Switch toggle:
+                    toggle.IsToggled = !toggle.IsToggled;
+                    return;
             }
             for (var e = element; e != null; e = e.Parent)
             {
@@ -454,6 +457,18 @@ namespace PhoneStandIn
                 Console.WriteLine("! nothing named " + word + " in row " + index);
             else
                 Touch(target, word ?? name + " " + index);
+        }
+
+        /// <summary>
+        /// A finger pulling the list down: it refreshes when pull to refresh is on.
+        /// </summary>
+        void Pull(string name)
+        {
+            var list = Named<ListView>(name);
+            if (list != null && list.IsPullToRefreshEnabled)
+                ((IListViewController)list).SendRefreshing();
+            else if (list != null)
+                Console.WriteLine("! nothing happens on pulling " + name);
         }
 
         void Swipe(string rest)

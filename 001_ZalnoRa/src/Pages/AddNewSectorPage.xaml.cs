@@ -25,11 +25,10 @@ namespace ZalnoRa.Pages
             SetListItems();
             SetListViewClickMethod();
             
-            // This reads the device code from Application.Current.Properties rather than Settings,
-            // unlike the other pages. If "publicKey" is absent the code ends in "_".
-            if (Application.Current.Properties.ContainsKey("deviceCode"))
+            // The device code and public key are joined as on the other pages.
+            if (!string.IsNullOrWhiteSpace(Utils.Settings.DeviceCode))
             {
-                DeviceCode = Application.Current.Properties["deviceCode"]?.ToString() + "_" + Application.Current.Properties["publicKey"]?.ToString();
+                DeviceCode = Utils.Settings.DeviceCode + "_" + Utils.Settings.PublicKey;
             }
         }
 

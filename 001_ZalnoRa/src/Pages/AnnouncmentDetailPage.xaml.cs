@@ -17,9 +17,9 @@ namespace ZalnoRa.Pages
     public partial  class AnnouncmentDetailPage : MelritorContentPage
     {
         /// <summary>
-        /// The announcement passed in is kept and changed in place: when an id is given, its Id and
-        /// Url are overwritten from the service, and OnDisappearing sends this same object back
-        /// through MessagingCenter.
+        /// The announcement passed in is kept and changed in place: when an id is given, its Id, Url
+        /// and IsFavorite are overwritten from the service, and OnDisappearing sends this same
+        /// object back through MessagingCenter.
         /// </summary>
         AnnouncmentObject announcmentObject;
         FavoriteAnnouncmentDTO favoriteAnnoucmentDTO;
@@ -74,12 +74,12 @@ namespace ZalnoRa.Pages
             shareItem.Clicked += ShareItemClicked;
             ToolbarItems.Add(favoriteItem);
             ToolbarItems.Add(shareItem);
-            // Only the zero-id path attaches the navigation filter here; the other path attaches
-            // it after the fetch. Navigated is attached only in SetAnnouncment, so on this path
-            // nothing stops the loading indicator.
+            // Only the zero-id path attaches the web view handlers here; the other path attaches
+            // them after the fetch.
             if (announcmentId.Value == 0)
             {
                 DetailPageWebView.Navigating += DetailPageWebViewNavigating;
+                DetailPageWebView.Navigated += DetailPageWebViewNavigated;
                 LoadingIndicator.IsRunning = true;
                 DetailPageWebView.Source = announcmentObject.Url;
             }
@@ -275,6 +275,7 @@ namespace ZalnoRa.Pages
             Title = newannouncmentObject.Title;
             announcmentObject.Id = newannouncmentObject.Id;
             announcmentObject.Url = newannouncmentObject.Url;
+            announcmentObject.IsFavorite = newannouncmentObject.IsFavorite;
 
             MessageIsReadDTO readDTO = new MessageIsReadDTO();
             readDTO.DeviceCode = deviceCode;

@@ -95,8 +95,9 @@ namespace ZalnoRa.Pages
                 searchAnnouncmentDTO.NotificationCategoryIds = arg.notificationCategoryIDs;
                 searchAnnouncmentDTO.NotificationGroupIds = arg.notificationGroupIDs;
 
-                // pageIndexCounter is not reset here, so the filtered query uses whatever
-                // PageIndex was last set.
+                // A filter starts again from the first page.
+                pageIndexCounter = 0;
+                searchAnnouncmentDTO.PageIndex = pageIndexCounter;
                 announcmentsList = await announcmentsService.GetAnnouncments(searchAnnouncmentDTO);
                 if (announcmentsList != null)
                 {

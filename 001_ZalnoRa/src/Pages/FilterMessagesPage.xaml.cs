@@ -131,6 +131,9 @@ namespace ZalnoRa.Pages
         {
             var switchInstance = (Switch)sender;
             var notGroup = (NotificationGroupItem)switchInstance.BindingContext;
+            // Unbinding the rows (ItemsSource set to null) turns their switches off with no item.
+            if (notGroup == null)
+                return;
 
             // Contains keeps the ID list free of duplicates; Remove on an absent ID does nothing.
             if (e.Value == true)

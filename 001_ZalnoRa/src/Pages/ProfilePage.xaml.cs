@@ -94,9 +94,9 @@ namespace ZalnoRa.Pages
 
             if (InternetConnectionHelper.IsInternetConnected())
             {
-                // This is not awaited, so the profile request and the sector request run at the
-                // same time, and either may finish first.
-                GetProfileInfo();
+                // Awaited, so the switch set from the loaded profile is in place before
+                // initializeToggleKvkk is set below.
+                await GetProfileInfo();
                 allItems.Clear();
                 await SetListItems();
 
@@ -216,7 +216,7 @@ namespace ZalnoRa.Pages
                 this.ToolbarItems.Add(this.saveItem);
         }
 
-        async void GetProfileInfo()
+        async Task GetProfileInfo()
         {
             LoadingIndicator.IsRunning = true;
             
@@ -313,6 +313,7 @@ namespace ZalnoRa.Pages
                 {
                     allItems.Add(item);
                 }
+                BindingContext = items = new GetSectorsDTOList(allItems);
             }
             // The indicator that GetProfileInfo started is stopped here, after the sector list
             // loads, not when the profile response arrives.
@@ -488,8 +489,6 @@ namespace ZalnoRa.Pages
             LoadingIndicator.IsRunning = false;
             if (sectorResponse.Result.Success)
             {
-                // The item list is not assigned in the shown code, so this depends on it being set
-                // elsewhere.
                 GetSectorsDTO item = items.Items.Where(x => x.Id == (int)itemId).FirstOrDefault();
 
                 if (item != null)

@@ -1,0 +1,30 @@
+using Xunit;
+
+namespace ZalnoRa.Tests
+{
+    /// <summary>
+    /// Job 7, the notification frequency (menu Ayarlar): the stored choice is ticked, and a new one
+    /// is stored through the backend, so the next visit ticks it.
+    /// </summary>
+    public class NotificationSettingsTests : PhoneTest
+    {
+        public NotificationSettingsTests(BackendFixture backend) : base(backend)
+        {
+        }
+
+        [Fact]
+        public void FrequencyShowsTheStoredChoiceAndStoresANewOne()
+        {
+            Start(settings: PopupSeen.Settings(Backend));
+            Run("menu");
+            var settings = Run("row MenuItemsListView 6");
+            Assert.Contains("Bildirim Sıklığı", settings);
+            Assert.Equal(new[] { "  0: Anında | ✓", "  1: Günde bir kez", "  2: Hiçbir zaman" }, AnnouncementsTests.Rows(settings, "NotificationFrequencyListView"));
+
+            var picked = new[] { "  0: Anında", "  1: Günde bir kez", "  2: Hiçbir zaman | ✓" };
+            Assert.Equal(picked, AnnouncementsTests.Rows(Run("row NotificationFrequencyListView 2"), "NotificationFrequencyListView"));
+            Run("menu", "row MenuItemsListView 0", "menu");
+            Assert.Equal(picked, AnnouncementsTests.Rows(Run("row MenuItemsListView 6"), "NotificationFrequencyListView"));
+        }
+    }
+}
