@@ -16,7 +16,7 @@ namespace ZalnoRa.Tests
 
         string Activities()
         {
-            Start(deviceCode: Admin, settings: PopupSeen.Settings(Backend));
+            Start(deviceCode: Admin);
             return Run("menu", "row MenuItemsListView 2", "tap eventPageButton");
         }
 
@@ -25,7 +25,7 @@ namespace ZalnoRa.Tests
         {
             // The visitor has used the app once, so the backend knows the device.
             var visitor = Guid.NewGuid().ToString();
-            Start(deviceCode: visitor, settings: PopupSeen.Settings(Backend));
+            Start(deviceCode: visitor);
             Phone.Dispose();
 
             var activities = Activities();

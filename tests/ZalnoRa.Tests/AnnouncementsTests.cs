@@ -39,7 +39,7 @@ namespace ZalnoRa.Tests
 
         string OpenAnnouncements()
         {
-            Start(settings: PopupSeen.Settings(Backend));
+            Start();
             return Run("tap Duyurular");
         }
 

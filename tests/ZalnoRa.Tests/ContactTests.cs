@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Xunit;
 using ZalnoRa.Utils;
 
@@ -30,7 +31,7 @@ namespace ZalnoRa.Tests
         [Fact]
         public void ContactPagesOpenFromTheMenuTheTileAndTheMenuFooter()
         {
-            Start(settings: PopupSeen.Settings(Backend));
+            Start();
             var contact = Run("menu", "row MenuItemsListView 9");
             Assert.StartsWith("== İletişim ==", contact);
             Assert.Contains("web " + Backend.Url + "Common/SetLanguageByCode?languageCode=tr&returnUrl=/Common/Contact\n", contact);
@@ -56,9 +57,7 @@ namespace ZalnoRa.Tests
             // Hours stored before the start are replaced by the backend's (9 to 18) once the home page
             // has loaded. The backend's hours are fixed in its seed, so the branch taken is the one
             // the clock gives.
-            var settings = PopupSeen.Settings(Backend);
-            settings["LiveSupportStartHourKey"] = settings["LiveSupportEndHourKey"] = "0";
-            Start(settings: settings);
+            Start(settings: new Dictionary<string, string> { ["LiveSupportStartHourKey"] = "0", ["LiveSupportEndHourKey"] = "0" });
             Assert.Equal(9, Settings.LiveSupportStartHour);
             Assert.Equal(18, Settings.LiveSupportEndHour);
             var open = InOfficeHours(Settings.LiveSupportStartHour, Settings.LiveSupportEndHour);

@@ -18,7 +18,7 @@ namespace ZalnoRa.Tests
         [Fact]
         public void SupportsOpenThePortalTheTabsAndExhibitionSupport()
         {
-            Start(settings: PopupSeen.Settings(Backend));
+            Start();
             Assert.Contains("[Kolay Bilgi]", Run("tap İhracat Destekleri"));
             Assert.Contains("[browser] https://kolaydestek.gov.tr/", Run("tap İhracat Destekleri"));
 
@@ -50,7 +50,7 @@ namespace ZalnoRa.Tests
         [Fact]
         public void GtipSearchRefusesShortTermsAndLoadsMoreUntilTheEnd()
         {
-            Start(settings: PopupSeen.Settings(Backend));
+            Start();
             var page = Run("tap İhracat Destekleri", "tap Kolay Bilgi", "tap Yatırımlar", "tap GTİP Kodları");
             Assert.StartsWith("== GTİP Kodları ==", page);
 

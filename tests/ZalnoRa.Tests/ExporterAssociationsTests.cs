@@ -15,7 +15,7 @@ namespace ZalnoRa.Tests
         [Fact]
         public void AssociationsListInTheLanguageAndOpenTheirPage()
         {
-            Start(settings: PopupSeen.Settings(Backend));
+            Start();
             var list = Run("menu", "row MenuItemsListView 1");
             Assert.StartsWith("== İhracatçı Birlikleri ==", list);
             Assert.Contains("0: Hazır Giyim İhracatçıları Birliği", list);

@@ -15,7 +15,7 @@ namespace ZalnoRa.Tests
 
         string Events()
         {
-            Start(settings: PopupSeen.Settings(Backend));
+            Start();
             var choice = Run("tap Fuar ve Etkinlikler");
             Assert.Contains("Fuarlar", choice);
             return Run("tap Etkinlikler");
@@ -26,7 +26,7 @@ namespace ZalnoRa.Tests
         [Fact]
         public void EventsOfAMonthOpenWithTheirLinks()
         {
-            Start(settings: PopupSeen.Settings(Backend));
+            Start();
             var fairs = Run("tap Fuar ve Etkinlikler", "tap Fuarlar");
             Assert.Contains("== Fuarlar ==", fairs);
             Assert.Contains("web https://", fairs);

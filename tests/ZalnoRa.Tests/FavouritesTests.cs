@@ -15,7 +15,7 @@ namespace ZalnoRa.Tests
         [Fact]
         public void FavouritesAreListedSharedOpenedAndRemovedToTheEmptyState()
         {
-            Start(settings: PopupSeen.Settings(Backend));
+            Start();
             Run("menu");
             Assert.Contains("Henüz favoriniz bulunmamaktadır.", Run("row MenuItemsListView 3"));
             Run("menu", "row MenuItemsListView 0", "tap Duyurular",

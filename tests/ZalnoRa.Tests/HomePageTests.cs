@@ -12,7 +12,7 @@ namespace ZalnoRa.Tests
         [Fact]
         public void HomeShowsItsCarouselsAndPopupAndOpensSlidersAndTweets()
         {
-            var home = Start();
+            var home = Start(popupShown: false);
             Assert.Contains("0: (slider-moda-fuari.png) | Moda Fuarı 2026 Açılıyor", home);
             Assert.Contains("2: (slider-katalog.png) | 2026 Sektör Kataloğu", home);
             Assert.Contains("USD/TRY | 42.61 | % 0,06", home);
@@ -35,7 +35,7 @@ namespace ZalnoRa.Tests
         [Fact]
         public void ThePopupShowsAgainOnlyWhenItDiffersFromTheOneShown()
         {
-            Start();
+            Start(popupShown: false);
             var again = Run("tap Tamam", "row CarouselView 1", "back");
             Assert.StartsWith("== Ana Sayfa ==", again);
             Assert.DoesNotContain("PhoneGenericPopup", again);

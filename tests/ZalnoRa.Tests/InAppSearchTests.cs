@@ -14,7 +14,7 @@ namespace ZalnoRa.Tests
 
         string OpenSearch()
         {
-            Start(settings: PopupSeen.Settings(Backend));
+            Start();
             return Run("menu", "row MenuItemsListView 8");
         }
 

@@ -13,7 +13,7 @@ namespace ZalnoRa.Tests
         [Fact]
         public void TheChosenLanguageShowsInTheFlagAtOnceAndInWhatIsBuiltAfterwards()
         {
-            Start(settings: PopupSeen.Settings(Backend));
+            Start();
             var popup = Run("menu", "tap language");
             Assert.Contains("(turkey_.svg)", popup);
             Assert.Contains("-- popup LanguagePopupPage --", popup);

@@ -14,7 +14,7 @@ namespace ZalnoRa.Tests
 
         string Issues()
         {
-            Start(settings: PopupSeen.Settings(Backend));
+            Start();
             var groups = Run("tap Dergilerimiz");
             Assert.Contains("dergi-kapak.png", groups);
             Assert.Contains("bulten-kapak.png", groups);

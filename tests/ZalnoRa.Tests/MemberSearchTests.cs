@@ -14,7 +14,7 @@ namespace ZalnoRa.Tests
         [Fact]
         public void MemberSearchAndTheApplicationCentreOpenTheirPagesAndTheHotline()
         {
-            Start(settings: PopupSeen.Settings(Backend));
+            Start();
             var search = Run("menu", "row MenuItemsListView 10");
             Assert.StartsWith("== Üye Arama ==", search);
             Assert.Contains("web https://www.exporters-association.example/tr/uyelik-sorgulama.html", search);

@@ -18,7 +18,7 @@ namespace ZalnoRa.Tests
         [Fact]
         public void ConsentIsAskedOnceAndTheGalleryOpens()
         {
-            Start(settings: PopupSeen.Settings(Backend));
+            Start();
             var popup = Run("tap Fuar ve Etkinlikler", "tap Etkinlikler", "tap Fotoğraflarım");
             Assert.Contains("-- popup MyPhotosPopupPage --", popup);
 
@@ -35,7 +35,7 @@ namespace ZalnoRa.Tests
         [Fact]
         public void AcceptWorksOnlyWhileBothConsentsAreOn()
         {
-            Start(settings: PopupSeen.Settings(Backend));
+            Start();
             Run("menu", "row MenuItemsListView 4");
             Assert.DoesNotContain("[open]", Run("tap Onayla"));
             Assert.DoesNotContain("[open]", Run("toggle KVKK_Toggle1", "tap Onayla"));

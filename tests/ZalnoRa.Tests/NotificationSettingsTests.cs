@@ -15,7 +15,7 @@ namespace ZalnoRa.Tests
         [Fact]
         public void FrequencyShowsTheStoredChoiceAndStoresANewOne()
         {
-            Start(settings: PopupSeen.Settings(Backend));
+            Start();
             Run("menu");
             var settings = Run("row MenuItemsListView 6");
             Assert.Contains("Bildirim Sıklığı", settings);

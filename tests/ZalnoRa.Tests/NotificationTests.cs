@@ -19,7 +19,7 @@ namespace ZalnoRa.Tests
         [Fact]
         public void ANotificationOpensItsAnnouncementOrItsGroupPageAndCanStartTheApp()
         {
-            Start(deviceCode: Admin, settings: PopupSeen.Settings(Backend));
+            Start(deviceCode: Admin);
             var detail = Run("notify {\"id\":\"17\"}");
             Assert.Contains("== Moda Fuarı 2026 Açılıyor ==", detail);
             Assert.Contains("web " + Backend.Url + "Message/Detail/17", detail);
@@ -37,7 +37,7 @@ namespace ZalnoRa.Tests
         [Fact]
         public void AGroupMessageNeedsAUrlAndTheOpenedNotificationIsClearedOnce()
         {
-            Start(deviceCode: Admin, settings: PopupSeen.Settings(Backend));
+            Start(deviceCode: Admin);
             var blankUrl = Run("notify {\"id\":\"3\",\"isGroupMessage\":\"true\",\"url\":\" \"}");
             Assert.Contains("== Moda Fuarı 2026 Katılım Başvuruları ==", blankUrl);
             Assert.False(Settings.NotificationReceived);
@@ -58,7 +58,7 @@ namespace ZalnoRa.Tests
         [Fact]
         public void AColdStartHandsTheLauncherExtrasOnToMainActivity()
         {
-            Start(deviceCode: Admin, settings: PopupSeen.Settings(Backend));
+            Start(deviceCode: Admin);
             var announcement = Launch(new Intent(null, typeof(SplashActivity)).PutExtra("id", "17"));
             Assert.Contains("== Moda Fuarı 2026 Açılıyor ==", announcement);
             Assert.Contains("web " + Backend.Url + "Message/Detail/17", announcement);

@@ -25,9 +25,10 @@ namespace ZalnoRa.Tests
 
         /// <summary>
         /// Installs and starts the app; with registered, the device has gone through the wizard
-        /// and holds a device code and key (a new one unless given).
+        /// and holds a device code and key (a new one unless given), and unless popupShown is
+        /// false it has seen the backend's home popup, so the home page opens without it.
         /// </summary>
-        protected string Start(bool registered = true, string deviceCode = null, Dictionary<string, string> settings = null)
+        protected string Start(bool registered = true, string deviceCode = null, Dictionary<string, string> settings = null, bool popupShown = true)
         {
             Environment.SetEnvironmentVariable("ZALNORA_SETTINGS", Path.Combine(Path.GetTempPath(), "zalnora-tests", Guid.NewGuid() + ".json"));
             Environment.SetEnvironmentVariable("TWITTER_API", Backend.Url + "twitter");
@@ -41,6 +42,11 @@ namespace ZalnoRa.Tests
                 all["wizard_completed"] = "true";
                 all["device_code_key"] = deviceCode ?? Guid.NewGuid().ToString();
                 all["PublicKeyKey"] = "K7Q2M9X4";
+                if (popupShown)
+                {
+                    all["PopupPictureDescriptionKey"] = "Moda Fuarı 2026 kayıtları açıldı.";
+                    all["PopupPictureUrlKey"] = Backend.Url + "media/popup-moda-fuari.png";
+                }
             }
             foreach (var setting in settings ?? new Dictionary<string, string>())
                 all[setting.Key] = setting.Value;

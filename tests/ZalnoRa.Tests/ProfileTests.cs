@@ -25,7 +25,7 @@ namespace ZalnoRa.Tests
 
         string OpenProfile()
         {
-            Start(settings: PopupSeen.Settings(Backend));
+            Start();
             Run("menu");
             return Run("row MenuItemsListView 2");
         }

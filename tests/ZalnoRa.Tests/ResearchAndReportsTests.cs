@@ -14,7 +14,7 @@ namespace ZalnoRa.Tests
 
         string Groups()
         {
-            Start(settings: PopupSeen.Settings(Backend));
+            Start();
             return Run("tap Araştırma Raporları");
         }
 

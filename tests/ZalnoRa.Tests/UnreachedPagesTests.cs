@@ -11,7 +11,7 @@ namespace ZalnoRa.Tests
         [Fact]
         public void PagesOpenedByClassNameShowTheirData()
         {
-            Start(settings: PopupSeen.Settings(Backend));
+            Start();
             var pages = new[]
             {
                 ("open SearchPage", "type AnnouncmentSearchBar fuar", "1: 06 | Salı | Ekim | Moda Fuarı 2026 Stant Yerleşim Planı"),

@@ -30,7 +30,7 @@ namespace ZalnoRa.Tests
         [Fact]
         public void AWebPageLoadsFollowsALinkAndStopsItsIndicator()
         {
-            Start(settings: PopupSeen.Settings(Backend));
+            Start();
             var page = Run("menu", "row MenuItemsListView 1", "row ItemsList 0");
             Assert.StartsWith("== Hazır Giyim İhracatçıları Birliği ==", page);
             Assert.Contains("web " + Backend.Url + "Content/201", page);
@@ -44,7 +44,7 @@ namespace ZalnoRa.Tests
         [Fact]
         public void WebViewerPageCancelsYoutubeAndOpensPdfLinksOutsideOnlyForFiles()
         {
-            Start(settings: PopupSeen.Settings(Backend));
+            Start();
             // A bulletin is a WebViewerPage for files.
             var bulletin = Run("tap Araştırma Raporları", "row ResearchGroupsListView 2");
             const string address = "web https://exporters.example/tr/basin-odasi-bultenler-aylik-ekonomi-ve-dis-ticaret-bulteni";
@@ -71,7 +71,7 @@ namespace ZalnoRa.Tests
         [Fact]
         public void ContactPageHandsPhoneAndNewWindowLinksToThePhone()
         {
-            Start(settings: PopupSeen.Settings(Backend));
+            Start();
             var contact = Run("menu", "row MenuItemsListView 9");
             const string address = "Common/SetLanguageByCode?languageCode=tr&returnUrl=/Common/Contact";
             Assert.Contains(address, contact);
@@ -93,7 +93,7 @@ namespace ZalnoRa.Tests
         [Fact]
         public void SliderAndTwitterPagesCancelYoutubeAndShowDocumentsInTheViewer()
         {
-            Start(settings: PopupSeen.Settings(Backend));
+            Start();
             var slide = Run("row CarouselView 2");
             const string viewer = "web https://docs.google.com/viewerng/viewer?embedded=true&url=";
             Assert.Contains(viewer + Backend.Url + "media/katalog-2026.pdf", slide);
