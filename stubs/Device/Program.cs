@@ -1,5 +1,5 @@
 /*
- * The phone as a console program: --setting key=value (repeatable) goes into the phone's settings
+ * Stand-in for the phone, as a console program: --setting key=value (repeatable) goes into the phone's settings
  * store, then the app starts and each line of standard input is a command; after each the phone
  * prints what happened and the screen. "quit" ends it.
  */

@@ -1,5 +1,5 @@
 /*
- * The phone's screen and what a finger does on it. The screen is the page on top (with the side
+ * Stand-in for the phone's screen and what a finger does on it. The screen is the page on top (with the side
  * menu when it is open, the popups above it and any dialog), printed as text: its title, its
  * toolbar items, then each visible element in tree order: labels, [buttons], name=text of entries,
  * name=on|off of switches, pickers, the rows of lists and carousels with their index, tappable

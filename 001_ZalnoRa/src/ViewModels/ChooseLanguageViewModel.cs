@@ -26,18 +26,10 @@ namespace ZalnoRa.ViewModels
                 new LocalLanguageDTO { TwoLetterISOLanguage = "tr", LanguageText = "Türkçe" },
                 new LocalLanguageDTO { TwoLetterISOLanguage = "en", LanguageText = "English" }
             };
-            foreach (var language in Languages)
-            {
-                language.IsCurrentLanguage = language.TwoLetterISOLanguage == Settings.TwoLetterISOLanguage;
-            }
             ChangeLanguageCommand = new Command<LocalLanguageDTO>(async language =>
             {
                 Settings.TwoLetterISOLanguage = language.TwoLetterISOLanguage;
                 AppResources.Culture = new CultureInfo(language.TwoLetterISOLanguage);
-                foreach (var item in Languages)
-                {
-                    item.IsCurrentLanguage = item == language;
-                }
                 MessagingCenter.Send("ChangeLanguage", "TwoLetterISOLanguage", language.TwoLetterISOLanguage);
                 await PopupNavigation.Instance.PopAsync();
             });
