@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Backend;
 using Microsoft.AspNetCore.Builder;
@@ -23,7 +22,7 @@ namespace ZalnoRa.Tests
             app = BackendHost.Create(new[] { "--urls", "http://127.0.0.1:0" });
             app.StartAsync().GetAwaiter().GetResult();
             Url = app.Urls.First() + "/";
-            Environment.SetEnvironmentVariable("ZALNORA_SETTINGS", Path.Combine(Path.GetTempPath(), "zalnora-tests", Guid.NewGuid() + ".json"));
+            OwnStoreTest.UseNewStore();
             Settings.ApiUrlHost = Url + "api/";
             Settings.WebUrlHost = Url;
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.IO;
 using Xunit;
 using ZalnoRa.Converters;
 using ZalnoRa.Utils;
@@ -11,17 +10,8 @@ namespace ZalnoRa.Tests
     /// The value converters the event list, the home page's rates, the report and GTIP lists and
     /// the tabbed supports page bind through, each with a settings store of its own.
     /// </summary>
-    public class ConverterTests : IDisposable
+    public class ConverterTests : OwnStoreTest
     {
-        readonly string store = Environment.GetEnvironmentVariable("ZALNORA_SETTINGS");
-
-        public ConverterTests()
-        {
-            Environment.SetEnvironmentVariable("ZALNORA_SETTINGS", Path.Combine(Path.GetTempPath(), "zalnora-tests", Guid.NewGuid() + ".json"));
-        }
-
-        public void Dispose() => Environment.SetEnvironmentVariable("ZALNORA_SETTINGS", store);
-
         static object Convert(Xamarin.Forms.IValueConverter converter, object value, object parameter = null) =>
             converter.Convert(value, typeof(object), parameter, CultureInfo.InvariantCulture);
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using PhoneStandIn;
 using Xunit;
 
@@ -30,7 +29,7 @@ namespace ZalnoRa.Tests
         /// </summary>
         protected string Start(bool registered = true, string deviceCode = null, Dictionary<string, string> settings = null, bool popupShown = true)
         {
-            Environment.SetEnvironmentVariable("ZALNORA_SETTINGS", Path.Combine(Path.GetTempPath(), "zalnora-tests", Guid.NewGuid() + ".json"));
+            OwnStoreTest.UseNewStore();
             Environment.SetEnvironmentVariable("TWITTER_API", Backend.Url + "twitter");
             var all = new Dictionary<string, string>
             {

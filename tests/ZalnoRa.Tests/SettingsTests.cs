@@ -1,22 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using Xunit;
 using ZalnoRa.Utils;
 
 namespace ZalnoRa.Tests
 {
-    public class SettingsTests : IDisposable
+    public class SettingsTests : OwnStoreTest
     {
-        readonly string store = Environment.GetEnvironmentVariable("ZALNORA_SETTINGS");
-
-        public SettingsTests()
-        {
-            Environment.SetEnvironmentVariable("ZALNORA_SETTINGS", Path.Combine(Path.GetTempPath(), "zalnora-tests", Guid.NewGuid() + ".json"));
-        }
-
-        public void Dispose() => Environment.SetEnvironmentVariable("ZALNORA_SETTINGS", store);
-
         [Fact]
         public void AnnouncmentFilterRoundTripsThroughItsJsonText()
         {

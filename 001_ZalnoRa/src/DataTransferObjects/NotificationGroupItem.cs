@@ -3,11 +3,11 @@
  * switch is bound to IsSelectedByUser, so it notifies.
  */
 using System.Collections.ObjectModel;
-using System.ComponentModel;
+using ZalnoRa.ViewModels;
 
 namespace ZalnoRa.DataTransferObjects
 {
-    public class NotificationGroupItem : INotifyPropertyChanged
+    public class NotificationGroupItem : BaseViewModel
     {
         private bool isSelectedByUser;
 
@@ -20,11 +20,9 @@ namespace ZalnoRa.DataTransferObjects
             set
             {
                 isSelectedByUser = value;
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("IsSelectedByUser"));
+                OnPropertyChanged("IsSelectedByUser");
             }
         }
-
-        public event PropertyChangedEventHandler PropertyChanged;
     }
 
     public class NotificationGroupResponse

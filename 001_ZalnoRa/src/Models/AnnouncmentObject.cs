@@ -4,13 +4,13 @@
  * FontSize starts from the stored text size.
  */
 using System.Collections.Generic;
-using System.ComponentModel;
 using Xamarin.Forms;
 using ZalnoRa.Utils;
+using ZalnoRa.ViewModels;
 
 namespace ZalnoRa.Models
 {
-    public class AnnouncmentObject : INotifyPropertyChanged
+    public class AnnouncmentObject : BaseViewModel
     {
         private bool isFavorite;
         private string isFavoriteText;
@@ -60,13 +60,6 @@ namespace ZalnoRa.Models
         {
             get { return fontSize; }
             set { fontSize = value; OnPropertyChanged("FontSize"); }
-        }
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected void OnPropertyChanged(string propertyName)
-        {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

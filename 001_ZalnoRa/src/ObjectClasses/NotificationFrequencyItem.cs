@@ -2,11 +2,11 @@
  * One push frequency choice on the settings page. The tick and the text size change while the
  * row is shown, so they notify.
  */
-using System.ComponentModel;
+using ZalnoRa.ViewModels;
 
 namespace ZalnoRa.ObjectClasses
 {
-    public class NotificationFrequencyItem : INotifyPropertyChanged
+    public class NotificationFrequencyItem : BaseViewModel
     {
         private bool isChecked;
         private int fontSize = Utils.Settings.FontSize;
@@ -24,13 +24,6 @@ namespace ZalnoRa.ObjectClasses
         {
             get { return fontSize; }
             set { fontSize = value; OnPropertyChanged("FontSize"); }
-        }
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected void OnPropertyChanged(string propertyName)
-        {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

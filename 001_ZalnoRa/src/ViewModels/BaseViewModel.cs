@@ -3,8 +3,9 @@ using System.ComponentModel;
 namespace ZalnoRa.ViewModels
 {
     /// <summary>
-    /// Base of the view models: raises PropertyChanged for a named property and offers the
-    /// 16-point base size that lists scale with fontSizeConverter.
+    /// Base of the view models and of the items a page binds and changes: raises PropertyChanged
+    /// for a named property and offers the 16-point base size that lists scale with
+    /// fontSizeConverter.
     /// </summary>
     public class BaseViewModel : INotifyPropertyChanged
     {
