@@ -13,6 +13,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Diagnostics.Tracing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -41,6 +42,9 @@ namespace PhoneStandIn
 
         public Phone(IDictionary<string, string> settings = null)
         {
+            // The phone's locale: the app's own casing and formatting run in tr-TR, never in the
+            // invariant culture of this machine's C locale.
+            CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo("tr-TR");
             foreach (var setting in settings ?? new Dictionary<string, string>())
                 CrossSettings.Current.AddOrUpdateValue(setting.Key, setting.Value);
 

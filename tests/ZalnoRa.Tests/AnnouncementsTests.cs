@@ -66,7 +66,7 @@ namespace ZalnoRa.Tests
         public void RowsSplitCreatedOnCutLongDescriptionsAndShowUnreadInBold()
         {
             var rows = Rows(OpenAnnouncements(), "MainListView");
-            Assert.StartsWith("  0: 11 | Cuma | Aralık | ", rows[0]);
+            Assert.StartsWith("  0: 11 | Cuma | Aralık | YILIN İHRACAT ŞAMPİYONLARI ÖDÜL TÖRENİ | ", rows[0]);
             Assert.Contains(" | Yılın ihracat şampiyonlarını ödüllendireceğimiz tören 18 Aralık't... | ", rows[0]);
             Assert.Contains(" | Kısa eğitim: hedef pazar seçimi.  ", rows[1]);
             Assert.StartsWith("  4: 12 | Perşembe | Kasım | ", rows[4]);

@@ -15,10 +15,10 @@ namespace ZalnoRa.Tests
             var home = Start(popupShown: false);
             Assert.Contains("0: (slider-moda-fuari.png) | Moda Fuarı 2026 Açılıyor", home);
             Assert.Contains("2: (slider-katalog.png) | 2026 Sektör Kataloğu", home);
-            Assert.Contains("USD/TRY | 42.61 | % 0,06", home);
-            Assert.Contains("BRENT | 71.35 | % -0,55", home);
+            Assert.Contains("USD/TRY | 42,61 | % 0,06", home);
+            Assert.Contains("BRENT | 71,35 | % -0,55", home);
             Assert.Contains("2: partner_org | E-İhracat semineri", home);
-            Assert.Contains("2: Yıllık İhracat (Milyon $) | 21450.5 | Ocak-Kasım 2026", home);
+            Assert.Contains("2: Yıllık İhracat (Milyon $) | 21450,5 | Ocak-Kasım 2026", home);
             Assert.Contains("-- popup PhoneGenericPopup --\n(popup-moda-fuari.png)\nModa Fuarı 2026 kayıtları açıldı.\n[Tamam]", home);
 
             var announcement = Run("tap Tamam", "row CarouselView 0");

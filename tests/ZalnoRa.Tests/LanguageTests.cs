@@ -26,8 +26,8 @@ namespace ZalnoRa.Tests
 
             var home = Run("row MenuItemsListView 0");
             Assert.Contains("0: (slider-fashion-fair.png) | Fashion Fair 2026 Opens", home);
-            Assert.Contains("0: Daily Exports (Million $) | 96.4 | 17 December 2026", home);
-            Assert.Contains("USD/TRY | 42.61 | 0.06 %", home);
+            Assert.Contains("0: Daily Exports (Million $) | 96,4 | 17 December 2026", home);
+            Assert.Contains("USD/TRY | 42,61 | 0.06 %", home);
             Assert.Contains("About Exportra", home);
 
             Phone.Dispose();
