@@ -52,6 +52,11 @@ namespace ZalnoRa.Tests
             Assert.Contains("EmailEntry=ali@example.com\n", again);
             Assert.Contains("KVKKAcceptenceBoolEntry=on\n", again);
             Assert.DoesNotContain("-- popup", again);
+
+            // A seeded member's profile, as the backend gives it, saves too.
+            Start(deviceCode: "22222222-2222-2222-2222-222222222222");
+            Run("menu", "row MenuItemsListView 2", "toggle KVKKAcceptenceBoolEntry", "tap Kapat");
+            Assert.Contains("Profiliniz güncellendi.", Run("tap Kaydet"));
         }
 
         [Fact]
