@@ -25,6 +25,9 @@ namespace ZalnoRa.Tests
             Assert.Equal(picked, AnnouncementsTests.Rows(Run("row NotificationFrequencyListView 2"), "NotificationFrequencyListView"));
             Run("menu", "row MenuItemsListView 0", "menu");
             Assert.Equal(picked, AnnouncementsTests.Rows(Run("row MenuItemsListView 6"), "NotificationFrequencyListView"));
+            // Appearing again, after a notification opened over it, lists the choices once.
+            Run("notify {\"id\":\"17\"}", "back");
+            Assert.Equal(picked, AnnouncementsTests.Rows(Run("back"), "NotificationFrequencyListView"));
         }
     }
 }

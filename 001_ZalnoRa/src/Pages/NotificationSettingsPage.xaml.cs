@@ -109,11 +109,11 @@ namespace ZalnoRa.Pages
         }
         /// <summary>
         /// Ids are not in display order: "right away" is 2, "once a day" is 1 and "never" is 3.
-        /// This method adds the three items on every call, and each appearance calls it again, so
-        /// returning to the page adds them a second time.
+        /// Each appearance calls it again, so the list is cleared before the three items are added.
         /// </summary>
         private void SetNotificationFrequencyItems(int pushNotificationFrequencyId)
         {
+            notFreqItems.Clear();
             notFreqItems.Add(new NotificationFrequencyItem()
             {
                 ItemTitle = AppResources.RightAway,
