@@ -30,6 +30,8 @@ namespace ZalnoRa.Tests
             var back = Run("back");
             Assert.Contains("PageSearchBar=\n", back);
             Assert.DoesNotContain("GTİP Kodları", back);
+            // The same page can be chosen again.
+            Assert.StartsWith("== GTİP Kodları ==", Run("type PageSearchBar kodları", "row PageListView 0"));
         }
 
         [Fact]
@@ -46,6 +48,8 @@ namespace ZalnoRa.Tests
             var many = Run("type PageSearchBar destek");
             Assert.Equal(13, Regex.Matches(many, @"^  \d+: ", RegexOptions.Multiline).Count);
             Assert.Contains("İhracat Destekleri / Kolay Bilgi", many);
+            // The phone's tr-TR casing: a lower-case i finds the İ.
+            Assert.Equal(13, Regex.Matches(Run("type PageSearchBar ihracat"), @"^  \d+: ", RegexOptions.Multiline).Count);
 
             var none = Run("type PageSearchBar xyzq");
             Assert.Contains("PageListView:\nSonuç bulunamadı.\n", none);

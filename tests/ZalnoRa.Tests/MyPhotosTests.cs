@@ -43,6 +43,8 @@ namespace ZalnoRa.Tests
             Assert.False(Settings.MyPhotosKVKKAggreed);
 
             Assert.Contains(Gallery, Run("toggle KVKK_Toggle1", "tap Onayla"));
+            // The menu row can be chosen again.
+            Assert.Contains(Gallery, Run("menu", "row MenuItemsListView 4"));
         }
     }
 }

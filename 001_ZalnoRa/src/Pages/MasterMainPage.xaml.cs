@@ -84,9 +84,9 @@ namespace ZalnoRa.Pages
                     IsPresented = false;
                 }
 
-                // Re-assigning the same item keeps the gallery row highlighted without raising
-                // another selection.
-                MasterPage.ListView.SelectedItem = item;
+                // Clearing the selection lets the gallery row be tapped again; it re-enters this
+                // handler with null.
+                MasterPage.ListView.SelectedItem = null;
                 return;
 
             }

@@ -173,9 +173,8 @@ namespace ZalnoRa.Pages
             }
         }
         /// <summary>
-        /// The selection is not cleared after navigating, so tapping the same row again raises no
-        /// new ItemSelected event until another row is chosen or the list is rebuilt. A null item,
-        /// such as when the list is reset, is ignored.
+        /// The selection is cleared after navigating, so the same row can be chosen again. A null
+        /// item, such as when the selection is cleared or the list is reset, is ignored.
         /// </summary>
         private void PageListView_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
@@ -183,6 +182,7 @@ namespace ZalnoRa.Pages
             if(itemSelected != null)
             {
                 NavigateSearchedPage(itemSelected.Key);
+                PageListView.SelectedItem = null;
             }
         }
 
