@@ -26,7 +26,7 @@ namespace ZalnoRa.Tests
         /// <summary>
         /// The page on the screen, for what its text cannot show: bold, text size, the indicator.
         /// </summary>
-        static Page Shown()
+        internal static Page Shown()
         {
             var page = Application.Current.MainPage;
             while (page is NavigationPage || page is FlyoutPage)
@@ -127,6 +127,20 @@ namespace ZalnoRa.Tests
         }
 
         [Fact]
+        public void WithNoAnswerTheRefreshAndTheFilterStopQuietly()
+        {
+            OpenAnnouncements();
+            BackendAnswers(false);
+            var refreshed = Run("pull MainListView");
+            Assert.Equal(15, Rows(refreshed, "MainListView").Count);
+            Assert.False(Shown().FindByName<ListView>("MainListView").IsRefreshing);
+
+            var filter = Run("tap Filtre Uygula");
+            Assert.DoesNotContain("[crash]", filter);
+            Assert.Contains("== Filtre Uygula ==", filter);
+        }
+
+        [Fact]
         public void DetailFavouriteItemTogglesOnceAndStartsFromTheStoredStateWhenOpenedById()
         {
             OpenAnnouncements();
@@ -137,6 +151,9 @@ namespace ZalnoRa.Tests
 
             Run("back");
             Assert.Contains("[favoriteadded.png] [share.png]", Run("row CarouselView 0"));
+            var clicked = (System.Delegate)typeof(MenuItem).GetField("Clicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .GetValue(Shown().ToolbarItems[0]);
+            Assert.Single(clicked.GetInvocationList());
             Assert.Contains("[favorite.png] [share.png]", Run("tap favoriteadded.png"));
             Assert.EndsWith("(favorite_rv1.png)", Rows(Run("back", "tap Duyurular"), "MainListView")[3]);
         }

@@ -33,6 +33,11 @@ namespace ZalnoRa.Tests
             Run("tap favoriteadded.png");
             Assert.Equal(2, AnnouncementsTests.Rows(Run("back"), "MainListView").Count);
             Assert.StartsWith("  0: 23 | Çarşamba | Eylül | ", AnnouncementsTests.Rows(Run("row MainListView 0 Favorilerden çıkar"), "MainListView")[0]);
+            BackendAnswers(false);
+            var kept = Run("row MainListView 0 favorite_rv2.png");
+            Assert.DoesNotContain("[crash]", kept);
+            Assert.Single(AnnouncementsTests.Rows(kept, "MainListView"));
+            BackendAnswers(true);
             var empty = Run("row MainListView 0 favorite_rv2.png");
             Assert.Contains("Henüz favoriniz bulunmamaktadır.", empty);
             Assert.Empty(AnnouncementsTests.Rows(empty, "MainListView"));

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using PhoneStandIn;
 using Xunit;
+using ZalnoRa.Utils;
 
 namespace ZalnoRa.Tests
 {
@@ -61,6 +62,16 @@ namespace ZalnoRa.Tests
             return screen;
         }
 
-        public void Dispose() => Phone?.Dispose();
+        /// <summary>
+        /// With off, the app's requests reach no endpoint and the backend answers each with an
+        /// empty 404, as a failing server would; Dispose turns it on again.
+        /// </summary>
+        protected void BackendAnswers(bool on) => Settings.ApiUrlHost = Backend.Url + (on ? "api/" : "gone/");
+
+        public void Dispose()
+        {
+            Phone?.Dispose();
+            BackendAnswers(true);
+        }
     }
 }

@@ -41,6 +41,13 @@ namespace ZalnoRa.Tests
             Assert.Contains("identityNumber=\ntaxNumber=\n[Onayla]\n", form);
             Assert.DoesNotContain("--", form);
             Assert.Contains("Yeni şifreniz gönderildi.", Run("type identityNumber 12345678901", "type taxNumber 1234567890", "tap Onayla"));
+
+            // With no answer the search shows an error.
+            Run("answer Tamam", "open SearchPage");
+            BackendAnswers(false);
+            var search = Run("type AnnouncmentSearchBar fuar");
+            Assert.DoesNotContain("[crash]", search);
+            Assert.Contains("-- Hata --", search);
         }
     }
 }

@@ -284,9 +284,6 @@ namespace ZalnoRa.Pages
 
             SetFavoriteToolbarItemIcon(newannouncmentObject.IsFavorite);
 
-            // The constructor already added this handler, so after this line one tap runs the
-            // toggle twice: the first call flips the state and the second flips it back.
-            favoriteItem.Clicked += FavoriteItemClicked; ;
             DetailPageWebView.Navigating += DetailPageWebViewNavigating;
             LoadingIndicator.IsRunning = true;
             DetailPageWebView.Navigated += DetailPageWebViewNavigated;

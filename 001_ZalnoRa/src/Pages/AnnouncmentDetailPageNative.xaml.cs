@@ -193,6 +193,8 @@ namespace ZalnoRa.Pages
             Title = innerAnnouncmentObject.Title;
             announcmentObject.Id = innerAnnouncmentObject.Id;
             announcmentObject.Url = innerAnnouncmentObject.Url;
+            announcmentObject.IsFavorite = innerAnnouncmentObject.IsFavorite;
+            announcmentObject.Description = innerAnnouncmentObject.Description;
 
             MessageIsReadDTO readDTO = new MessageIsReadDTO();
             readDTO.DeviceCode = deviceCode;
@@ -202,16 +204,13 @@ namespace ZalnoRa.Pages
 
             SetFavoriteToolbarItemIcon(innerAnnouncmentObject.IsFavorite);
 
-            // This second subscription, added after the constructor's, makes one tap toggle the
-            // favourite twice.
-            favoriteItem.Clicked += FavoriteItemClicked; ;
             AnnouncmentDetailPageNativeWebView.Navigating += AnnouncmentDetailPageNativeWebViewNavigating;
             AnnouncmentDetailPageNativeWebView.Navigated += AnnouncmentDetailPageNativeWebViewNavigated;
 
 
             // This path shows the bare description with no viewport wrapper. It reads Description
-            // from the passed-in object, which the fetch does not update, and OnAppearing may
-            // later overwrite this source with the wrapped version.
+            // from the passed-in object, which the fetch has updated, and OnAppearing may later
+            // overwrite this source with the wrapped version.
             var textToRender = announcmentObject.Description.Replace("\\", string.Empty);
             var htmlSource = new HtmlWebViewSource();
             htmlSource.Html = textToRender;

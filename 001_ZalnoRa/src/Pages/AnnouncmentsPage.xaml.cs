@@ -366,6 +366,7 @@ namespace ZalnoRa.Pages
             // items.
             LoadMoreStack.IsVisible = false;
             await GetAllAnnouncmentsAsync(searchAnnouncmentDTO, false);
+            MainListView.IsRefreshing = false;
         }
 
         private void SetListViewClickMethod()

@@ -255,8 +255,8 @@ namespace ZalnoRa.Pages
 
             var setFavoriteResult = await announcmentService.SetFavoriteAnnouncment(favoriteAnnouncmentDTO);
 
-            // Throws if the service returns null; the indicator started above then stays on.
-            return setFavoriteResult.Result.Success;
+            // No response counts as a failure, and the caller stops the indicator.
+            return setFavoriteResult != null && setFavoriteResult.Result.Success;
         }
 
         private void RemoveItemFromFavoritesList(int itemId)

@@ -74,8 +74,8 @@ namespace ZalnoRa.Pages
         private async void GetAllFilterCategories()
         {
             var notGroupsResult = await notificationService.GetAllNotificationCategories(customerInfo);
-            // Reads Result before the null check below, so a null response throws here.
-            notCategoryItems = notGroupsResult.Result;
+            // With no response or no list the empty list is kept, so the code below counts nothing.
+            notCategoryItems = notGroupsResult?.Result ?? notCategoryItems;
 
             if (notGroupsResult != null && notCategoryItems != null)
             {

@@ -174,7 +174,7 @@ namespace ZalnoRa.Pages
                 }
                 else
                 {
-                    await DisplayAlert(AppResources.Error, announcmentsResponse.Message, AppResources.Ok);
+                    await DisplayAlert(AppResources.Error, announcmentsResponse?.Message, AppResources.Ok);
                     LoadingIndicator.IsRunning = false;
                 }
             }
