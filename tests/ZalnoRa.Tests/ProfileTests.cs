@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using Xunit;
 using ZalnoRa.DataTransferObjects;
@@ -57,6 +58,18 @@ namespace ZalnoRa.Tests
             Start(deviceCode: "22222222-2222-2222-2222-222222222222");
             Run("menu", "row MenuItemsListView 2", "toggle KVKKAcceptenceBoolEntry", "tap Kapat");
             Assert.Contains("Profiliniz güncellendi.", Run("tap Kaydet"));
+        }
+
+        [Fact]
+        public void AStoredTaxNumberOpensNoConsentOnReturnAndSavesOnce()
+        {
+            Start(settings: new Dictionary<string, string> { ["profile_Info_Question_key"] = "true", ["tax_number"] = "1234567890" });
+            Run("menu", "row MenuItemsListView 2");
+            Assert.DoesNotContain("-- popup", Run("tap Sektör Ekle", "back"));
+
+            Run("toggle KVKKAcceptenceBoolEntry", "tap Kapat", "type NameEntry Ali", "type SurnameEntry Veli", "type EmailEntry ali@example.com");
+            Assert.Contains("Profiliniz güncellendi.", Run("tap Kaydet"));
+            Assert.DoesNotContain("Profiliniz güncellendi.", Run("answer Tamam"));
         }
 
         [Fact]

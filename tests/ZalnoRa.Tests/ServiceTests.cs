@@ -75,6 +75,10 @@ namespace ZalnoRa.Tests
             Assert.Equal("ayse@example.com", profile.Email);
             Assert.True((await users.IsCurrentUserProfileRequirementsMet(device)).Success);
             Assert.False((await users.IsCurrentUserProfileRequirementsMet(device, true)).Success);
+
+            var taxOnly = await NewDevice();
+            await users.UpdateUserProfile(new UpdateProfileDTO { DeviceCode = taxOnly, FirstName = "Ayşe", CompanyTaxNumber = "1234567890" });
+            Assert.False((await users.IsCurrentUserProfileRequirementsMet(taxOnly, true)).Success);
         }
 
         [Fact]

@@ -18,5 +18,14 @@ namespace ZalnoRa.Tests
             Settings.AnnouncmentFilter = null;
             Assert.Null(Settings.AnnouncmentFilter);
         }
+
+        [Fact]
+        public void KvkkConsentAndAgreementTextAreKeptApart()
+        {
+            Settings.isProfileKVKKLawAccepted = true;
+            Settings.ProfileKVKKText = "Aydınlatma metni";
+            Assert.True(Settings.isProfileKVKKLawAccepted);
+            Assert.Equal("Aydınlatma metni", Settings.ProfileKVKKText);
+        }
     }
 }

@@ -91,6 +91,7 @@ namespace ZalnoRa.Pages
 		protected override async void OnAppearing()
 		{
 			base.OnAppearing();
+            initializeToggleKvkk = false;
 
             if (InternetConnectionHelper.IsInternetConnected())
             {
@@ -109,10 +110,6 @@ namespace ZalnoRa.Pages
                         // off; initializeToggleKvkk is still false here, so these toggles open no
                         // consent popup.
                         this.KVKKAcceptenceBoolEntry.IsToggled = true;
-                        // This subscribes SaveItemClicked a second time, on top of the
-                        // subscription in SetToolbarItem, and again on every appearance while the
-                        // condition holds.
-                        saveItem.Clicked += this.SaveItemClicked;
                         this.KVKKAcceptenceBoolEntry.IsToggled = false;
                     }
 
@@ -127,8 +124,9 @@ namespace ZalnoRa.Pages
                 await this.DisplayAlert(AppResources.Error, AppResources.PleaseCheckYourInternerConnection, AppResources.Ok);
             }
 
-            // Set only after the first load, so toggles caused by loading profile data do not open
-            // the consent popup; from here on, a user turning the switch on shows the agreement.
+            // Cleared at the start of each appearance and set after its load, so toggles caused by
+            // loading profile data do not open the consent popup; from here on, a user turning the
+            // switch on shows the agreement.
             initializeToggleKvkk = true;
         }
 

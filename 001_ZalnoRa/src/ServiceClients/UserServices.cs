@@ -51,7 +51,7 @@ namespace ZalnoRa.ServiceClients
             }
 
             //if tax number is also required
-            if (isTaxNumberNeeded)
+            if (isTaxNumberNeeded && rr.Success)
             {
                 if (!String.IsNullOrWhiteSpace(ci.CompanyTaxNumber))
                 {

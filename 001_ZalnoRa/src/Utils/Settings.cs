@@ -154,7 +154,7 @@ namespace ZalnoRa.Utils
 		private static readonly List<int> AppAnnouncmentFilterDefault = new List<int>();
 
 		private const string ProfileKVKKLawAcceptenceKey = "ProfileKVKKLawAcceptence";
-		private const string ProfileKVKKKey = "ProfileKVKKLawAcceptence";
+		private const string ProfileKVKKKey = "ProfileKVKK";
 		private static readonly bool isProfileKVKKLawAcceptenceValue = false;
 		/// <summary>
 		/// Read from AppResources.KVKKAgreement only once, when the Settings type is first
@@ -572,11 +572,11 @@ namespace ZalnoRa.Utils
 		{
 			get
 			{
-				return AppSettings.GetValueOrDefault(ProfileKVKKLawAcceptenceKey, ProfileKVKKValue);
+				return AppSettings.GetValueOrDefault(ProfileKVKKKey, ProfileKVKKValue);
 			}
 			set
 			{
-				AppSettings.AddOrUpdateValue(ProfileKVKKLawAcceptenceKey, value);
+				AppSettings.AddOrUpdateValue(ProfileKVKKKey, value);
 			}
 		}
 
