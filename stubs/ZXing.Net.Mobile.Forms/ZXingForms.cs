@@ -1,7 +1,8 @@
 /*
  * Stand-in for the Forms side of the ZXing.Net.Mobile.Forms package, over the real ZXing.Net
  * types. ZXingScannerPage is the camera page: the phone hands it what its camera reads through
- * RaiseScanResult, which raises OnScanResult with a QR code result. ZXingBarcodeImageView keeps the
+ * RaiseScanResult, which raises OnScanResult with a QR code result while IsScanning is on (the app
+ * turns it off to take no more results). ZXingBarcodeImageView keeps the
  * value and format of the code it shows; the phone prints it as "[qr] <value>".
  */
 using System.Collections.Generic;
@@ -32,9 +33,12 @@ namespace ZXing.Net.Mobile.Forms
 
         public event ScanResultDelegate OnScanResult;
 
+        public bool IsScanning { get; set; } = true;
+
         public void RaiseScanResult(string text)
         {
-            OnScanResult?.Invoke(new Result(text, null, null, BarcodeFormat.QR_CODE));
+            if (IsScanning)
+                OnScanResult?.Invoke(new Result(text, null, null, BarcodeFormat.QR_CODE));
         }
     }
 

@@ -1,4 +1,6 @@
 using System;
+using System.Text.RegularExpressions;
+using ZXing.Net.Mobile.Forms;
 using Xunit;
 
 namespace ZalnoRa.Tests
@@ -40,6 +42,21 @@ namespace ZalnoRa.Tests
 
             var again = Run("scan " + visitor + "_K7Q2M9X4", "tap Onayla");
             Assert.Contains("This person is already registered for this activity.", again);
+        }
+
+        [Fact]
+        public void TheCameraReadingACodeTwiceTakesItOnce()
+        {
+            var visitor = Guid.NewGuid().ToString();
+            Start(deviceCode: visitor);
+            Phone.Dispose();
+            Activities();
+            Run("row MainListView 0");
+            var scanner = (ZXingScannerPage)AnnouncementsTests.Shown();
+            scanner.RaiseScanResult(visitor + "_K7Q2M9X4");
+            var popup = Run("scan " + visitor + "_K7Q2M9X4");
+            Assert.Single(Regex.Matches(popup, "-- popup ActivityPopupPage --"));
+            Assert.Contains("Moda Fuarı 2026 Stant Ziyareti", Run("tap Kapat"));
         }
 
         [Fact]

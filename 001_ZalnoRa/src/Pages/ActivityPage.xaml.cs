@@ -64,6 +64,7 @@ namespace ZalnoRa.Pages
 
                 scan.OnScanResult += (result) =>
                 {
+                    scan.IsScanning = false;
                     // The scan callback may arrive off the UI thread, and navigation and alerts
                     // have to run on the main thread.
                     Device.BeginInvokeOnMainThread(async () =>
@@ -176,6 +177,7 @@ namespace ZalnoRa.Pages
 
             scan.OnScanResult += (result) =>
             {
+                scan.IsScanning = false;
                 Device.BeginInvokeOnMainThread(async () =>
                 {
                     await Navigation.PopAsync();

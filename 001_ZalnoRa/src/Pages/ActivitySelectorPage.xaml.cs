@@ -41,6 +41,7 @@ namespace ZalnoRa.Pages
 
                     scan.OnScanResult += (result) =>
                     {
+                        scan.IsScanning = false;
                         Device.BeginInvokeOnMainThread(async () =>
                         {
                             await Navigation.PopAsync();
@@ -94,6 +95,7 @@ namespace ZalnoRa.Pages
 
             scan.OnScanResult += (result) =>
             {
+                scan.IsScanning = false;
                 Device.BeginInvokeOnMainThread(async () =>
                 {
                     await Navigation.PopAsync();
