@@ -83,9 +83,10 @@ namespace ZalnoRa.Droid
                 }
 
                 // When data is null, the stored mCapturedImageURI is returned in place of a picked
-                // file. The callback is then cleared so that it is answered only once.
+                // file; a cancelled chooser is answered with null. The callback is then cleared so
+                // that it is answered only once.
                 Java.Lang.Object result = (data == null) ? mCapturedImageURI : data.Data;
-                UploadMessage.OnReceiveValue(new Android.Net.Uri[] { (Android.Net.Uri)result });
+                UploadMessage.OnReceiveValue(resultCode != Result.Ok ? null : new Android.Net.Uri[] { (Android.Net.Uri)result });
 
                 UploadMessage = null;
                 return;
@@ -112,9 +113,11 @@ namespace ZalnoRa.Droid
 
             if (jobDictionary != null)
             {
-                // The "id" key is read without checking that it exists, unlike "url" and
-                // "isGroupMessage". A payload without it throws here.
-                Settings.MessageId = Convert.ToInt32(jobDictionary["id"].ToString());
+                // Like "url" and "isGroupMessage", "id" is read only when the payload has it.
+                if (jobDictionary.ContainsKey("id"))
+                {
+                    Settings.MessageId = Convert.ToInt32(jobDictionary["id"].ToString());
+                }
 
                 if (jobDictionary.ContainsKey("url"))
                 {

@@ -28,6 +28,11 @@ namespace ZalnoRa.Tests
             // Appearing again, after a notification opened over it, lists the choices once.
             Run("notify {\"id\":\"17\"}", "back");
             Assert.Equal(picked, AnnouncementsTests.Rows(Run("back"), "NotificationFrequencyListView"));
+
+            // With no profile the text size buttons change nothing.
+            Run("menu", "row MenuItemsListView 0");
+            BackendAnswers(false);
+            Assert.DoesNotContain("[crash]", Run("menu", "row MenuItemsListView 6", "tap minus.png", "tap add.png"));
         }
     }
 }

@@ -49,6 +49,9 @@ namespace ZalnoRa.Tests
             Assert.Contains("== Gruplar ==", Run("back", "back", "notify {\"id\":\"9\",\"isGroupMessage\":true,\"url\":\"" + GroupsUrl + "\"}"));
             var withoutFlag = Run("notify {\"id\":\"4\",\"url\":\"" + GroupsUrl + "\"}");
             Assert.Contains("== E-İhracat Eğitimi ==", withoutFlag);
+            var withoutId = Run("notify {\"isGroupMessage\":true,\"url\":\"" + GroupsUrl + "\"}");
+            Assert.DoesNotContain("[crash]", withoutId);
+            Assert.Contains("== Gruplar ==", withoutId);
 
             Phone.Dispose();
             Phone = new Phone();

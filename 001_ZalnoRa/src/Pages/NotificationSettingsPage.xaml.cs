@@ -163,7 +163,7 @@ namespace ZalnoRa.Pages
         /// </summary>
         public async Task ExecuteSizeDecreaseCommand()
         {
-            foreach (NotificationFrequencyItem item in (ObservableCollection<NotificationFrequencyItem>)NotificationFrequencyListView.ItemsSource)
+            foreach (NotificationFrequencyItem item in notFreqItems)
             {
                 if (item.FontSize > 13)
                 {
@@ -187,7 +187,7 @@ namespace ZalnoRa.Pages
         /// </summary>
         public async Task ExecuteSizeIncreaseCommand()
         {
-            foreach (NotificationFrequencyItem item in (ObservableCollection<NotificationFrequencyItem>)NotificationFrequencyListView.ItemsSource)
+            foreach (NotificationFrequencyItem item in notFreqItems)
             {
                 if (item.FontSize < 30)
                 {
