@@ -111,10 +111,12 @@ namespace ZalnoRa.Pages
         }
 
         /// <summary>
-        /// This loop never ends, so each call starts another set of animations on the same labels.
+        /// The loop ends once the layout is rebuilt with new labels, so each layout has one set of
+        /// animations.
         /// </summary>
         public async void UpdaterAsync()
         {
+            var labels = LabelCurrencyInformative;
             await LabelCurrencyInformative.TranslateTo(Settings.ScreenWidth + 1, 0, 0);
             await LabelAnnualExportNumber.TranslateTo(Settings.ScreenWidth + 1, 0, 0);
             await LabelAnnualExportPercentage.TranslateTo(Settings.ScreenWidth + 1, 0, 0);
@@ -129,7 +131,7 @@ namespace ZalnoRa.Pages
             LabelMonthly.IsVisible = true;
             LabelExporter.IsVisible = true;
 
-            while (true)
+            while (labels == LabelCurrencyInformative)
             {
                 // Zero-duration moves put every label one unit past the right screen edge before
                 // each round.

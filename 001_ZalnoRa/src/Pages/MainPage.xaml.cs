@@ -88,8 +88,8 @@ namespace ZalnoRa.Pages
 		protected async override void OnAppearing()
 		{
 			base.OnAppearing();
-			// The indicator is stopped inside GetSliders, so it covers only the slider load, not
-			// the later calls.
+			// The indicator is stopped inside GetSliders, or at once when offline, so it covers only
+			// the slider load, not the later calls.
 			LoadingIndicator.IsRunning = true;
 			if (InternetConnectionHelper.IsInternetConnected())
 			{
@@ -104,6 +104,7 @@ namespace ZalnoRa.Pages
 			}
 			else
 			{
+				LoadingIndicator.IsRunning = false;
 				await DisplayAlert(ZalnoRa.Resources.AppResources.Error, ZalnoRa.Resources.AppResources.PleaseCheckYourInternerConnection, ZalnoRa.Resources.AppResources.Ok);
 			}
 		}

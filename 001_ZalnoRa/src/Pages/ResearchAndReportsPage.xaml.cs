@@ -25,7 +25,7 @@ namespace ZalnoRa.Pages
         /// </summary>
         private const string googleViewerUrl = "https://docs.google.com/viewerng/viewer?embedded=true&url={0}";
         private CommonService _commonService;
-        private List<GenericItemInfo> _reportsData;
+        private List<GenericItemInfo> _reportsData = new List<GenericItemInfo>();
         private ResearchAndReportsViewModel vm;
         public ResearchAndReportsPage(int researchGroupId, string researchGroupTitle)
         {

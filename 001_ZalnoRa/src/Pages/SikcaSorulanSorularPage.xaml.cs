@@ -19,8 +19,8 @@ namespace ZalnoRa.Pages
 
             CommunicationPageWebView.Navigated += CommunicationPageWebViewNavigated;
             // Started before the source is set so the spinner covers the first load; Navigated
-            // stops it.
-            LoadingIndicator.IsRunning = true;
+            // stops it. An empty source loads nothing, so it starts no spinner.
+            LoadingIndicator.IsRunning = url != "";
 		    CommunicationPageWebView.Source = url;		    
 		}
 
