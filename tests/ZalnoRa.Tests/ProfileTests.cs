@@ -91,16 +91,23 @@ namespace ZalnoRa.Tests
         {
             OpenProfile();
             Run("toggle KVKKAcceptenceBoolEntry", "tap Kapat", "type NameEntry Ali", "type SurnameEntry Veli", "type EmailEntry ali@example.com",
-                "type CompanyTaxEntry 123456789", "type IdentityNumberEntry 1234567890");
-            Assert.Contains("Vergi numarası geçersiz olduğu için kaydedilmedi.", Run("tap Kaydet"));
-            Assert.Contains("Profiliniz güncellendi.", Run("answer Tamam"));
+                "type CompanyTaxEntry 1234567890", "type IdentityNumberEntry 1234567890");
+            Assert.Contains("Profiliniz güncellendi.", Run("tap Kaydet"));
             var profile = Wait(() => users.GetUserProfile(new RegisterDTO { DeviceCode = Code, ReRegister = true })).Result.CustomerInfo;
-            Assert.Equal("", profile.CompanyTaxNumber ?? "");
+            Assert.Equal("1234567890", profile.CompanyTaxNumber);
             Assert.Equal("", profile.IdentityNumber ?? "");
+
+            // A bad tax number stops the save, so the stored one is kept.
+            Run("answer Tamam", "type CompanyTaxEntry 123456789", "type ComNameEntry Yeni");
+            Assert.Contains("Vergi numarası geçersiz olduğu için kaydedilmedi.", Run("tap Kaydet"));
+            Assert.DoesNotContain("Profiliniz güncellendi.", Run("answer Tamam"));
+            profile = Wait(() => users.GetUserProfile(new RegisterDTO { DeviceCode = Code, ReRegister = true })).Result.CustomerInfo;
+            Assert.Equal("1234567890", profile.CompanyTaxNumber);
+            Assert.NotEqual("Yeni", profile.CompanyName);
 
             // Name, surname and email give the QR code; the pages that need a complete profile
             // (GroupsPage) also want the phone.
-            Assert.Contains("[qr] ", Run("answer Tamam", "tap QR Kod Oluştur"));
+            Assert.Contains("[qr] ", Run("tap QR Kod Oluştur"));
             Assert.False(Wait(() => users.IsCurrentUserProfileRequirementsMet(Code, false)).Success);
 
             Run("tap Kapat", "type PhoneEntry 05321234567", "type CompanyTaxEntry 1234567890", "type IdentityNumberEntry 12345678901");

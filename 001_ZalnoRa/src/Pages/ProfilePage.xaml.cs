@@ -383,8 +383,8 @@ namespace ZalnoRa.Pages
                     {
 
                         String companyTaxNumber = "";
-                        // A blank tax number is sent as it is. An invalid one shows a warning, but
-                        // the save continues with an empty tax number.
+                        // A blank tax number is sent as it is. An invalid one shows a warning and
+                        // stops the save, so the stored tax number is kept.
                         if (String.IsNullOrWhiteSpace(CompanyTaxEntry.Text) || this.isValidCompanyTaxNumber(CompanyTaxEntry.Text))
                         {
                             companyTaxNumber = CompanyTaxEntry.Text;
@@ -393,6 +393,7 @@ namespace ZalnoRa.Pages
                         {
                             LoadingIndicator.IsRunning = false;
                             await this.DisplayAlert(AppResources.Warning, AppResources.TaxNumberUpdateError, AppResources.Ok);
+                            return;
                         }
 
                         String identityNumber = "";
