@@ -60,6 +60,15 @@ namespace ZalnoRa.Tests
         }
 
         [Fact]
+        public void TheSelectorOpenedTwiceReopensOneScannerAfterAContactIsSaved()
+        {
+            Start();
+            Run("open ActivitySelectorPage", "open ActivitySelectorPage", "tap Yeni QR kod okut", "scan P1-0001", "tap Onayla");
+            Assert.StartsWith("== ZXingScannerPage ==", Run("answer Kapat"));
+            Assert.StartsWith("== Etkinlik Yönetimi ==", Run("back"));
+        }
+
+        [Fact]
         public void AnUnknownCodeFindsNoVisitor()
         {
             Activities();

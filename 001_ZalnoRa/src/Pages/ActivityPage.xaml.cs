@@ -43,7 +43,9 @@ namespace ZalnoRa.Pages
 
             // Lets the popup reopen the scanner after a save or "next", so staff can scan visitors
             // one after another. The int argument is the activity id to register the next scan
-            // against.
+            // against. An earlier page's subscription is removed first, so one message opens one
+            // scanner.
+            MessagingCenter.Unsubscribe<string, int>("Scan", "Open");
             MessagingCenter.Subscribe<string, int>(
             subscriber: "Scan",
             message: "Open",

@@ -24,7 +24,9 @@ namespace ZalnoRa.Pages
             Title = ZalnoRa.Resources.AppResources.ManageActivity;
 
             // Subscribed here so the contact popup can reopen the scanner after a contact is
-            // saved. The int argument is not used.
+            // saved. The int argument is not used. An earlier page's subscription is removed first,
+            // so one message opens one scanner.
+            MessagingCenter.Unsubscribe<string, int>("ScanEcart", "OpenEcart");
             MessagingCenter.Subscribe<string, int>("ScanEcart", "OpenEcart",
                 async (sender, arg) =>
                 {

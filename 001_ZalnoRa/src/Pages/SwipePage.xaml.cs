@@ -22,6 +22,7 @@ namespace ZalnoRa.Pages
 
             CardStackView.Swiped += SwipedAction;
             CardStackView.FinishedDragging += FinishedDragging;
+            MessagingCenter.Unsubscribe<string, string>("Swiped", "Finish");
             MessagingCenter.Subscribe<string, string>("Swiped", "Finish", async (sender, arg) =>
             {
                 // The short delay lets the swipe finish before Setup rebuilds the stack from the
