@@ -259,7 +259,7 @@ namespace ZalnoRa.Pages
 				var registerResult = await userService.RegisterDevice(registerDTO);
 				// DeviceCode and WizardCompleted are persisted only on success, so a failed
 				// attempt leaves the next run to generate or reuse a code again.
-				if (registerResult.Result.Success)
+				if (registerResult != null && registerResult.Result != null && registerResult.Result.Success)
 				{
 					Settings.DeviceCode = deviceCode;
 					Settings.WizardCompleted = true;
@@ -285,7 +285,7 @@ namespace ZalnoRa.Pages
 				}
 				else
 				{
-					await DisplayAlert(ZalnoRa.Resources.AppResources.RegisterDeviceErrorTitle, string.Format(ZalnoRa.Resources.AppResources.RegisterDeviceErrorText, registerResult.Message),
+					await DisplayAlert(ZalnoRa.Resources.AppResources.RegisterDeviceErrorTitle, string.Format(ZalnoRa.Resources.AppResources.RegisterDeviceErrorText, registerResult?.Message),
 						ZalnoRa.Resources.AppResources.Ok);
 				}
 			}

@@ -110,10 +110,6 @@ namespace ZalnoRa.Pages
                 var resPublicKey = await commonService.GetPublicKey();
                 if (resPublicKey != null && resPublicKey.Result != null)
                 {
-                    // The key is saved before the register call, so if that call fails it is not
-                    // retried on later token messages.
-                    Settings.PublicKey = resPublicKey.Result;
-
                     // Example: code "abc" with key "K1" is sent as "abc_K1"; the stored device
                     // code keeps only "abc".
                     registerDTO.DeviceCode = deviceCode + "_" + resPublicKey.Result;
@@ -124,10 +120,11 @@ namespace ZalnoRa.Pages
                     registerDTO.Token = Settings.PushNotificationIdentifier;
 
                     var res = await userService.RegisterDevice(registerDTO);
-                    if (res.Result.Success)
+                    if (res != null && res.Result != null && res.Result.Success)
                     {
-                        // Stored only on success, so a failed attempt produces a new GUID in the
-                        // next page instance.
+                        // Stored only on success, so a failed attempt is retried on a later token
+                        // message and produces a new GUID in the next page instance.
+                        Settings.PublicKey = resPublicKey.Result;
                         Settings.DeviceCode = deviceCode;
 
                         if (res.Result.AppVersionUpdate)
@@ -232,9 +229,9 @@ namespace ZalnoRa.Pages
                     break;
             }
 
-            // Shows the close button when a swipe lands on the first slide; not awaited, so the
-            // fade runs while the handler returns.
-            if (this.images.SelectedIndex == 0) this.close.FadeTo(1, 1000);
+            // Shows the close button when a swipe lands on the last slide, as Next does; not
+            // awaited, so the fade runs while the handler returns.
+            if (this.images.SelectedIndex == 1) this.close.FadeTo(1, 1000);
         }
     }
 }
