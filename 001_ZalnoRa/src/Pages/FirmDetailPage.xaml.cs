@@ -19,6 +19,7 @@ namespace ZalnoRa.Pages
         public List<CarouselData> MyDataSource { get; set; }
         bool _imagesDirection = true;
         public bool IsRunningTimer = false;
+        bool _shown;
 
         public FirmDetailPage(FirmDTO firm)
         {
@@ -60,6 +61,7 @@ namespace ZalnoRa.Pages
         {
 
             LoadingIndicator.IsRunning = true;
+            _shown = true;
             if (InternetConnectionHelper.IsInternetConnected())
             {
                 base.OnAppearing();
@@ -68,13 +70,17 @@ namespace ZalnoRa.Pages
 
                 if (!IsRunningTimer)
                 {
-                    // Returning true keeps this callback firing every 9 seconds for as long as the
-                    // app runs.
+                    // The flag is set before the first tick, so a second appearance starts no
+                    // second timer. The callback fires every 9 seconds while the page is shown and
+                    // ends at the first tick after it has gone; the next appearance starts it again.
+                    IsRunningTimer = true;
                     Device.StartTimer(TimeSpan.FromSeconds(9), () =>
                     {
-                        // The flag is set on the first tick, so appearances before that still pass
-                        // the check above.
-                        IsRunningTimer = true;
+                        if (!_shown)
+                        {
+                            IsRunningTimer = false;
+                            return false;
+                        }
 
                         if (MyDataSource != null)
                         {
@@ -108,6 +114,12 @@ namespace ZalnoRa.Pages
             {
                 DisplayAlert("Hata", "Lütfen internet bağlantınızı kontrol ediniz", "Tamam");
             }
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            _shown = false;
         }
 
         /// <summary>
