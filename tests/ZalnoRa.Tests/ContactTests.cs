@@ -18,14 +18,13 @@ namespace ZalnoRa.Tests
         }
 
         /// <summary>
-        /// The office-hours rule as the app applies it: weekdays (the phone's day) with the Istanbul
-        /// hour from start to end, both included.
+        /// The office-hours rule as the app applies it: weekdays with the hour from start to end,
+        /// both included, in Istanbul.
         /// </summary>
         static bool InOfficeHours(int start, int end)
         {
-            var hour = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, TimeZoneInfo.FindSystemTimeZoneById("Europe/Istanbul")).Hour;
-            var day = DateTime.Now.DayOfWeek;
-            return day != DayOfWeek.Saturday && day != DayOfWeek.Sunday && hour >= start && hour <= end;
+            var now = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, TimeZoneInfo.FindSystemTimeZoneById("Europe/Istanbul"));
+            return now.DayOfWeek != DayOfWeek.Saturday && now.DayOfWeek != DayOfWeek.Sunday && now.Hour >= start && now.Hour <= end;
         }
 
         [Fact]

@@ -38,7 +38,7 @@ namespace ZalnoRa.Tests
 
             var viewer = Run("row ListView 0");
             Assert.Contains("== Hazır Giyim Sektör Raporu 2026 ==", viewer);
-            Assert.Contains("web https://docs.google.com/viewerng/viewer?embedded=true&url=" + Backend.Url + "media/hazir-giyim-raporu-2026.pdf", viewer);
+            Assert.Contains("web https://docs.google.com/viewerng/viewer?embedded=true&url=" + System.Uri.EscapeDataString(Backend.Url + "media/hazir-giyim-raporu-2026.pdf"), viewer);
         }
 
         [Fact]

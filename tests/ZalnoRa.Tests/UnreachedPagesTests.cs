@@ -22,7 +22,7 @@ namespace ZalnoRa.Tests
                 ("open UyeAramaPage", "", "web https://www.members-portal.example/tr/uyelerimiz/uye-arama/k-285?mobile=1"),
                 ("open OnlineSupportPage", "", "== Canlı Destek =="),
                 ("open MagazineDetailPage " + Backend.Url + "media/dergi-tr-12.pdf Dergi", "",
-                    "web https://docs.google.com/viewerng/viewer?embedded=true&url=" + Backend.Url + "media/dergi-tr-12.pdf"),
+                    "web https://docs.google.com/viewerng/viewer?embedded=true&url=" + System.Uri.EscapeDataString(Backend.Url + "media/dergi-tr-12.pdf")),
                 ("open SwipePage", "swipe CardStackView left", "0: Yapay Zeka ile Pazar Araştırması"),
                 ("open TwitterViewPage", "", "2: (avatar-partner.png) | partner_org | E-İhracat semineri"),
                 ("open MasterMainPageDetail", "", "== Detail =="),

@@ -96,7 +96,7 @@ namespace ZalnoRa.Tests
             Start();
             var slide = Run("row CarouselView 2");
             const string viewer = "web https://docs.google.com/viewerng/viewer?embedded=true&url=";
-            Assert.Contains(viewer + Backend.Url + "media/katalog-2026.pdf", slide);
+            Assert.Contains(viewer + System.Uri.EscapeDataString(Backend.Url + "media/katalog-2026.pdf"), slide);
             Assert.False(Indicator().IsRunning);
             var youtube = Run("link https://youtube.com/a");
             Assert.Contains(Unsupported, youtube);

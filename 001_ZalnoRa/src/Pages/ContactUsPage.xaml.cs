@@ -43,9 +43,9 @@ namespace ZalnoRa.Pages
                 // If the hour can't be parsed, the device's local hour is used instead.
                 currentHours = DateTime.Now.Hour;
             }
-            // The weekend test reads the device's local day, not the Istanbul time computed above.
-            // Saturday and Sunday go to the form whatever the hour.
-            if (DateTime.Now.DayOfWeek == DayOfWeek.Saturday || DateTime.Now.DayOfWeek == DayOfWeek.Sunday)
+            // The weekend test reads the Istanbul day computed above. Saturday and Sunday go to the
+            // form whatever the hour.
+            if (datetime.DayOfWeek == DayOfWeek.Saturday || datetime.DayOfWeek == DayOfWeek.Sunday)
             {
                 string sMessage = Settings.TwoLetterISOLanguage == "tr" ? "Şu anda mesai saatleri dışındayız. Eğer iletişim formumuzu kullanarak bize mesaj bırakırsanız size en kısa zamanda yardımcı olabiliriz." : "There are no agents available right now to take your call. Please leave a message from our contact form and we will reply by email.";
                 string sOkey = "Tamam";
@@ -121,9 +121,8 @@ namespace ZalnoRa.Pages
                 // If the hour can't be parsed, the device's local hour is used.
                 currentHours = DateTime.Now.Hour;
             }
-            // The weekend check uses the device's local day, so it runs apart from the Istanbul
-            // hour.
-            if (DateTime.Now.DayOfWeek == DayOfWeek.Saturday || DateTime.Now.DayOfWeek == DayOfWeek.Sunday)
+            // The weekend check uses the Istanbul day, as the hour check does.
+            if (datetime.DayOfWeek == DayOfWeek.Saturday || datetime.DayOfWeek == DayOfWeek.Sunday)
             {
                 string sMessage = Settings.TwoLetterISOLanguage == "tr" ? "Şu anda mesai saatleri dışındayız. Eğer iletişim formumuzu kullanarak bize mesaj bırakırsanız size en kısa zamanda yardımcı olabiliriz." : "There are no agents available right now to take your call. Please leave a message from our contact form and we will reply by email.";
                 string sOkey = "Tamam";

@@ -228,7 +228,11 @@ namespace ZalnoRa.Pages
         private async Task GetEvents()
         {
             SetIndicator(true);
-            CYRORIXEventResponse eventsResponse = await commonService.GetEvents(this.selectedMonth);
+            int month = this.selectedMonth;
+            CYRORIXEventResponse eventsResponse = await commonService.GetEvents(month);
+            // A reply for a month that is no longer selected is dropped; the newer request fills
+            // the list and stops the indicator.
+            if (month != this.selectedMonth) return;
 
             // A null response, a null list or an empty list all show the "no events" label and
             // clear the list.

@@ -112,8 +112,7 @@ namespace ZalnoRa.Pages
         {
             var annTest = announcmentResponse.Result;
 
-            // An empty page shows the "no favorites" view even when earlier pages already filled
-            // the list.
+            // An empty page shows the "no favorites" view only when no earlier page filled the list.
             if (annTest.Count() > 0)
             {
                 foreach (var item in annTest)
@@ -142,16 +141,13 @@ namespace ZalnoRa.Pages
                     resultList.Add(item);
                 }
 
-                // Counts the whole list, not this page, so once 25 items are loaded the button
-                // stays visible after later pages.
-                if (resultList.Count() >= 25)
-                {
-                    LoadMoreButton.IsVisible = true;
-                }
+                // Shown while pages come full (25 items), so a shorter last page hides it.
+                LoadMoreButton.IsVisible = annTest.Count() >= 25;
             }
             else
             {
-                NoFavoritesStackLayout.IsVisible = true;
+                LoadMoreButton.IsVisible = false;
+                NoFavoritesStackLayout.IsVisible = resultList.Count() == 0;
             }
 
             LoadingIndicator.IsRunning = false;

@@ -36,9 +36,9 @@ namespace ZalnoRa.Pages
         {
             base.OnAppearing();
             LoadingIndicator.IsRunning = true;
-            // The magazine URL is appended unencoded to the viewer query string. Any '&' inside it
-            // would split off into a separate viewer parameter.
-            MagazineDetailPageWebView.Source = "https://docs.google.com/viewerng/viewer?embedded=true&url=" + _Url;
+            // The magazine URL is encoded into the viewer query string, so an '&' inside it stays
+            // part of the address.
+            MagazineDetailPageWebView.Source = "https://docs.google.com/viewerng/viewer?embedded=true&url=" + Uri.EscapeDataString(_Url);
         }
 
         private void MagazineDetailPageWebViewNavigated(object sender, WebNavigatedEventArgs e)

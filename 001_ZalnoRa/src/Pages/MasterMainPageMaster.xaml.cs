@@ -89,8 +89,8 @@ namespace ZalnoRa.Pages
             {
                 workTimeNow = DateTime.Now.Hour;
             }
-            // The weekend check uses the device's local day, not Istanbul time.
-            if ((DateTime.Now.DayOfWeek == DayOfWeek.Saturday) || (DateTime.Now.DayOfWeek == DayOfWeek.Sunday))
+            // The weekend check uses the Istanbul day too.
+            if ((cstTime.DayOfWeek == DayOfWeek.Saturday) || (cstTime.DayOfWeek == DayOfWeek.Sunday))
             {
                 await DisplayAlert("Dikkat", Settings.TwoLetterISOLanguage == "tr" ? "Şu anda mesai saatleri dışındayız. Eğer iletişim formumuzu kullanarak bize mesaj bırakırsanız size en kısa zamanda yardımcı olabiliriz." : "There are no agents available right now to take your call. Please leave a message from our contact form and we will reply by email.", "Tamam");
                 await Navigation.PushAsync(new WebViewerPage("https://www.exampleorg.example/tr/contact-form.html?m=1", ZalnoRa.Resources.AppResources.LiveSupport), false);

@@ -21,7 +21,7 @@ namespace ZalnoRa.Pages
     public partial class ResearchAndReportsPage : ZalnoRa.CustomControls.MelritorContentPage
     {
         /// <summary>
-        /// The report's link is inserted at {0} exactly as stored.
+        /// The report's link is inserted at {0}, encoded.
         /// </summary>
         private const string googleViewerUrl = "https://docs.google.com/viewerng/viewer?embedded=true&url={0}";
         private CommonService _commonService;
@@ -63,7 +63,7 @@ namespace ZalnoRa.Pages
             var r = e.Item as GenericItemInfo;
             // "x.pdf" goes to the viewer URL, but the match is case-sensitive, so "x.PDF" opens
             // directly.
-            var path = (r.StaticContent.EndsWith(".pdf")) ? string.Format(googleViewerUrl, r.StaticContent) : r.StaticContent;
+            var path = (r.StaticContent.EndsWith(".pdf")) ? string.Format(googleViewerUrl, System.Uri.EscapeDataString(r.StaticContent)) : r.StaticContent;
             await Navigation.PushAsync(new WebViewerPage(path, r.Title, false, false));
         }
 

@@ -83,7 +83,8 @@ namespace ZalnoRa.Pages
             else
             {
                 // The list is cleared only while it is still bound, so each further short
-                // keystroke does nothing.
+                // keystroke only stops the indicator of a search still running.
+                LoadingIndicator.IsRunning = false;
                 if (AnnouncmentListView.BindingContext != null)
                 {
                     AnnouncmentListView.BindingContext = null;
@@ -96,7 +97,11 @@ namespace ZalnoRa.Pages
         {
             if (InternetConnectionHelper.IsInternetConnected())
             {
+                string searchName = searchAnnoucmentDTO.SearchName;
                 announcmentsResponse = await announcmentsService.GetAnnouncments(searchAnnoucmentDTO);
+                // A reply for a text that has changed since is dropped; the newer text has its own
+                // search, or has cleared the list.
+                if (searchName != AnnouncmentSearchBar.Text) return;
 
                 if (announcmentsResponse != null && announcmentsResponse.Result != null)
                 {
@@ -180,6 +185,7 @@ namespace ZalnoRa.Pages
             }
             else
             {
+                LoadingIndicator.IsRunning = false;
                 await DisplayAlert(AppResources.Error, AppResources.PleaseCheckYourInternerConnection, AppResources.Ok);
             }
         }

@@ -68,10 +68,10 @@ namespace ZalnoRa.Pages
                     viewInDocument = true;
                     break;
             }
-            // Document types are wrapped in the embedded Google Docs viewer with the raw URL
-            // appended unencoded; everything else loads as is.
+            // Document types are wrapped in the embedded Google Docs viewer with the URL encoded
+            // into its query string; everything else loads as is.
             if (viewInDocument)
-                SliderItemViewPageWebView.Source = $"https://docs.google.com/viewerng/viewer?embedded=true&url={Url}";
+                SliderItemViewPageWebView.Source = $"https://docs.google.com/viewerng/viewer?embedded=true&url={Uri.EscapeDataString(Url)}";
             else
                 SliderItemViewPageWebView.Source = Url;
         }
@@ -88,6 +88,7 @@ namespace ZalnoRa.Pages
             if (e.Url.ToLower().Contains("youtube"))
             {
                 e.Cancel = true;
+                LoadingIndicator.IsRunning = false;
                 DisplayAlert("", "Bu içerik uygulama tarafından desteklenmemektedir", "Tamam");
                 return;
             }
@@ -98,6 +99,7 @@ namespace ZalnoRa.Pages
                 if (!e.Url.Contains("https"))
                 {
                     e.Cancel = true;
+                    LoadingIndicator.IsRunning = false;
                     Device.OpenUri(new System.Uri(e.Url));
                 }
             }

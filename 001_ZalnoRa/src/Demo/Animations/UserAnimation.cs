@@ -64,9 +64,8 @@ namespace Demo.Animations
             var tasks = new System.Collections.Generic.List<Task> { base.Disappearing(content, page) };
             if (content != null)
             {
-                // This stores TranslationX into the Y field; Disposing later restores TranslationY
-                // from it.
-                _defaultTranslationY = content.TranslationX;
+                // Disposing later restores TranslationY from this.
+                _defaultTranslationY = content.TranslationY;
                 var offset = GetTopOffset(content, page);
                 tasks.Add(content.TranslateTo(content.TranslationX, offset, DurationOut, EasingOut));
             }
