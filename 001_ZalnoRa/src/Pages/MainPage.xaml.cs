@@ -36,7 +36,9 @@ namespace ZalnoRa.Pages
 				var deviceCode = GetDeviceCode();
 				// The subscription is made only if the device was online when the page was built.
 				// Registration then also requires WizardCompleted, so token messages before that
-				// point are ignored.
+				// point are ignored. An earlier main page's subscription is removed first, so one
+				// message registers the device once.
+				MessagingCenter.Unsubscribe<string, string>("NotificationRegistered", "registrationId");
 				MessagingCenter.Subscribe<string, string>("NotificationRegistered", "registrationId", async (sender, arg) =>
 				{
 					if (Settings.WizardCompleted)

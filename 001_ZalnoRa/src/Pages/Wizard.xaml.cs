@@ -66,8 +66,10 @@ namespace ZalnoRa.Pages
                 // same code.
                 var deviceCode = GetDeviceCode();
                 // Runs for every token broadcast; the token is always stored, but registration
-                // only happens before the wizard is completed.
-                MessagingCenter.Subscribe<string, string>("NotificationRegistered", "registrationId", async (sender, arg) =>
+                // only happens before the wizard is completed. An earlier wizard's subscription is
+                // removed first, so only the newest wizard handles the message.
+                MessagingCenter.Unsubscribe<string, string>(nameof(Wizard), "registrationId");
+                MessagingCenter.Subscribe<string, string>(nameof(Wizard), "registrationId", async (sender, arg) =>
                 {
                     Settings.PushToken = arg;
                     if (!Settings.WizardCompleted)
