@@ -115,9 +115,10 @@ namespace ZalnoRa.Pages
 
         protected override void OnAppearing()
         {
-            // With no connection the list is not loaded and the loading indicator keeps running.
+            // With no connection the list is not loaded and the loading indicator is stopped.
             if (!InternetConnectionHelper.IsInternetConnected())
             {
+                LoadingIndicator.IsRunning = false;
                 DisplayAlert(ZalnoRa.Resources.AppResources.Error, ZalnoRa.Resources.AppResources.PleaseCheckYourInternerConnection, ZalnoRa.Resources.AppResources.Ok);
                 return;
             }

@@ -92,6 +92,7 @@ namespace ZalnoRa.Pages
             }
             else
             {
+                pageIndexCounter--;
                 LoadingIndicator.IsRunning = false;
             }
         }
@@ -270,8 +271,8 @@ namespace ZalnoRa.Pages
         private async void LoadMoreButtonClickedAsync(object sender, EventArgs e)
         {
             LoadingIndicator.IsRunning = true;
-            // The counter is raised before the request, so a failed page is skipped on the next
-            // tap.
+            // The counter is raised before the request; a failed request lowers it again, so the
+            // next tap asks for the same page.
             pageIndexCounter++;
             searchAnnouncmentDTO.PageIndex = pageIndexCounter;
 

@@ -38,6 +38,7 @@ namespace ZalnoRa.Pages
             }
             else
             {
+                SetActivityIndicator(false);
                 await DisplayAlert(AppResources.Error, AppResources.PleaseCheckYourInternerConnection, AppResources.Ok);
             }
         }
@@ -51,8 +52,7 @@ namespace ZalnoRa.Pages
             {
                 vmMagazineGroups.MagazineGroupsData = new System.Collections.ObjectModel.ObservableCollection<MagazineGroupDTO>(response.Result.MagazineGroupsList);
             }
-            // The indicator is hidden only after a fetch; when offline, the alert is shown and the
-            // indicator keeps spinning.
+            // The indicator is hidden after a fetch; when offline, it is hidden before the alert.
             SetActivityIndicator(false);
         }
 

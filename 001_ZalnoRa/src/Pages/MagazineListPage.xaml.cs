@@ -40,7 +40,7 @@ namespace ZalnoRa.Pages
         }
         protected override async void OnAppearing()
         {
-            // When offline, the indicator is left running behind the alert.
+            // When offline, the indicator is stopped before the alert.
             LoadingIndicator.IsRunning = true;
             if (InternetConnectionHelper.IsInternetConnected())
             {
@@ -50,6 +50,7 @@ namespace ZalnoRa.Pages
             }
             else
             {
+                LoadingIndicator.IsRunning = false;
                 await DisplayAlert(AppResources.Error, AppResources.PleaseCheckYourInternerConnection, AppResources.Ok);
             }
         }

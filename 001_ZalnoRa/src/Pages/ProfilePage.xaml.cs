@@ -438,10 +438,14 @@ namespace ZalnoRa.Pages
                             }
                             else
                             {
-                                // The loading indicator is left running on this path and when the
-                                // response is null.
+                                LoadingIndicator.IsRunning = false;
                                 await this.DisplayAlert(AppResources.Error, AppResources.ThereWasAnUnexpectedError, AppResources.Ok);
                             }
+                        }
+                        else
+                        {
+                            LoadingIndicator.IsRunning = false;
+                            await this.DisplayAlert(AppResources.Error, AppResources.ThereWasAnUnexpectedError, AppResources.Ok);
                         }
                     }
                     else
