@@ -57,7 +57,7 @@ namespace ZalnoRa.Pages
                 deviceModel = deviceModel.ToLower();
                 if (deviceModel.Contains("iphone"))
                 {
-                    if (Convert.ToDouble(deviceModel.ToLower().Replace("iphone", "")) > 102)
+                    if (Convert.ToDouble(deviceModel.ToLower().Replace("iphone", ""), System.Globalization.CultureInfo.InvariantCulture) > 102)
                     {
                         navbarGrid.HeightRequest = 100;
                         secretGrid.IsVisible = true;

@@ -60,9 +60,8 @@ namespace ZalnoRa.Pages
                     }
                     else //Close
                     {
-                        // Closing pushes a new main page instead of popping, so this page stays on
-                        // the navigation stack below it.
-                        await Navigation.PushAsync(new MainPage(), false);
+                        // Closing goes back to the page this one was opened from.
+                        await Navigation.PopAsync(false);
                     }
                 }
             }
