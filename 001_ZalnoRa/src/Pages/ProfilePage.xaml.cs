@@ -424,22 +424,14 @@ namespace ZalnoRa.Pages
                         Settings.isProfileKVKKLawAccepted = KVKKAcceptenceBoolEntry.IsToggled;
 
                         UpdateProfileResponse profileResult = await userService.UpdateUserProfile(editedProfileDTO);
-                        if (profileResult!=null && profileResult.Result != null)
+                        if (profileResult!=null && profileResult.Result != null && profileResult.Result.Success)
                         {
-                            if (profileResult.Result.Success)
-                            {
-                                LoadingIndicator.IsRunning = false;
-                                await this.DisplayAlert(AppResources.Success, AppResources.ProfileUpdated, AppResources.Ok);
+                            LoadingIndicator.IsRunning = false;
+                            await this.DisplayAlert(AppResources.Success, AppResources.ProfileUpdated, AppResources.Ok);
 
-                                if (!String.IsNullOrWhiteSpace(NameEntry.Text) && !String.IsNullOrWhiteSpace(SurnameEntry.Text) && !String.IsNullOrWhiteSpace(EmailEntry.Text))
-                                {
-                                    qrCodeEnabled = true;
-                                }
-                            }
-                            else
+                            if (!String.IsNullOrWhiteSpace(NameEntry.Text) && !String.IsNullOrWhiteSpace(SurnameEntry.Text) && !String.IsNullOrWhiteSpace(EmailEntry.Text))
                             {
-                                LoadingIndicator.IsRunning = false;
-                                await this.DisplayAlert(AppResources.Error, AppResources.ThereWasAnUnexpectedError, AppResources.Ok);
+                                qrCodeEnabled = true;
                             }
                         }
                         else
