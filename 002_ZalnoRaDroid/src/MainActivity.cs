@@ -55,8 +55,6 @@ namespace ZalnoRa.Droid
 
             global::Xamarin.Essentials.Platform.Init(this, bundle);
 
-            var extras = Intent.Extras;
-
             OneSignal.Current.StartInit(Settings.OneSignalAppId)
                 .InFocusDisplaying(Com.OneSignal.Abstractions.OSInFocusDisplayOption.InAppAlert)
                 .HandleNotificationOpened(HandleNotificationOpened)
@@ -109,28 +107,28 @@ namespace ZalnoRa.Droid
         {
             var payload = result.notification.payload;
 
-            var jobDictionary = payload.additionalData;
+            var additionalData = payload.additionalData;
 
-            if (jobDictionary != null)
+            if (additionalData != null)
             {
                 // Like "url" and "isGroupMessage", "id" is read only when the payload has it.
-                if (jobDictionary.ContainsKey("id"))
+                if (additionalData.ContainsKey("id"))
                 {
-                    Settings.MessageId = Convert.ToInt32(jobDictionary["id"].ToString());
+                    Settings.MessageId = Convert.ToInt32(additionalData["id"].ToString());
                 }
 
-                if (jobDictionary.ContainsKey("url"))
+                if (additionalData.ContainsKey("url"))
                 {
-                    Settings.MessageUrl = jobDictionary["url"].ToString();
+                    Settings.MessageUrl = additionalData["url"].ToString();
                 }
 
                 // IsGroupMessage is reset first, so a payload without the key counts as an
                 // announcement even if an earlier message was a group one.
                 Settings.IsGroupMessage = false;
 
-                if (jobDictionary.ContainsKey("isGroupMessage"))
+                if (additionalData.ContainsKey("isGroupMessage"))
                 {
-                    Settings.IsGroupMessage = Java.Lang.Boolean.ParseBoolean(jobDictionary["isGroupMessage"].ToString());
+                    Settings.IsGroupMessage = Java.Lang.Boolean.ParseBoolean(additionalData["isGroupMessage"].ToString());
                 }
 
                 // This only stores the message. Navigation waits for ProcessNotification on the
@@ -205,7 +203,7 @@ namespace ZalnoRa.Droid
         {
             CultureInfo culture = new CultureInfo(Settings.TwoLetterISOLanguage);
 
-            var culture2 = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.DefaultThreadCurrentCulture = culture;
+            CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.DefaultThreadCurrentCulture = culture;
 
             System.Threading.Thread.CurrentThread.CurrentCulture = System.Threading.Thread.CurrentThread.CurrentUICulture = culture;
         }
