@@ -9,8 +9,6 @@ namespace ZalnoRa.Converters
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            int screenHeight = Settings.ScreenHeight;
-
             // Height tiers are checked tallest first; a screen over 850 high never reaches the
             // narrow-width check below. Example: 14 becomes 19 above 1100, 15.8 above 850.
             if(Settings.ScreenHeight > 1100)
@@ -19,8 +17,7 @@ namespace ZalnoRa.Converters
             }
             else if(Settings.ScreenHeight > 850)
             {
-                double pp = (double)value + 1.8;
-                return pp;
+                return (double)value + 1.8;
             }
 
             // Only reached on heights of 850 or less; 14 becomes 12 here.

@@ -11,13 +11,13 @@ namespace ZalnoRa.Converters
         {
             // Formats in the app's chosen language rather than the binding culture, as a 24-hour
             // time.
-            string pp = string.Format(new CultureInfo(Settings.TwoLetterISOLanguage), "{0:HH:mm}", (DateTime)value);
+            string hour = string.Format(new CultureInfo(Settings.TwoLetterISOLanguage), "{0:HH:mm}", (DateTime)value);
 
             // Exactly midnight renders as empty, so a date with no time part shows no hour.
-            if (pp == "00:00")
+            if (hour == "00:00")
                 return "";
             else
-                return pp;
+                return hour;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

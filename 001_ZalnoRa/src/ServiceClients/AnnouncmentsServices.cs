@@ -105,7 +105,7 @@ namespace ZalnoRa.ServiceClients
 
         public async Task<List<FairFileList>> GetApplicationsFile(int integrationId)
         {
-            List<FairFileList> fairList = new List<FairFileList>();
+            List<FairFileList> fairFileList = new List<FairFileList>();
             // PassCode is set on the model but is not among the form fields sent below. Only
             // IntegrationId and TaxNumberFirmApplied go to the server.
             FairFileModel model = new FairFileModel()
@@ -133,16 +133,16 @@ namespace ZalnoRa.ServiceClients
                 // fairFileList, throws NullReferenceException instead of returning an empty list.
                 foreach (var item in result.Result.fairFileList)
                 {
-                    fairList.Add(item);
+                    fairFileList.Add(item);
                 }
             }
       
-            return fairList;
+            return fairFileList;
         }
 
         public async Task<FairFileStatusList> GetApplicationsFileStatus(int integrationId, int status)
         {
-            FairFileStatusList fairList = new FairFileStatusList();
+            FairFileStatusList fairFileStatus = new FairFileStatusList();
             // PassCode is stored on the model but not included in the form body. Only the
             // integration id, tax number and status id are posted.
             FileStatusModel model = new FileStatusModel()
@@ -171,7 +171,7 @@ namespace ZalnoRa.ServiceClients
                     var result = JsonConvert.DeserializeObject<FairFileStatusResponse>(response.Content.ReadAsStringAsync().Result);
                     // The service's fairFileStatus object replaces the instance created above, so
                     // the method returns null if the service sends no status.
-                    fairList = result.Result.fairFileStatus;
+                    fairFileStatus = result.Result.fairFileStatus;
                 }
                 catch (TargetInvocationException)
                 {
@@ -181,7 +181,7 @@ namespace ZalnoRa.ServiceClients
                 }
             }
 
-            return fairList;
+            return fairFileStatus;
         }
 
         public async Task<FileStatusInfo> GetFileStatusId(int integrationId)

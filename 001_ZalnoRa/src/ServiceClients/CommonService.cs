@@ -47,8 +47,8 @@ namespace ZalnoRa.ServiceClients
                 // Json.NET matches JSON property names to CurrencyResponse members with its
                 // default settings: members the body lacks keep their default values and extra
                 // JSON fields are ignored.
-                CurrencyResponse vm = JsonConvert.DeserializeObject<CurrencyResponse>(content);
-                return vm;
+                CurrencyResponse currencyResponse = JsonConvert.DeserializeObject<CurrencyResponse>(content);
+                return currencyResponse;
             }
         }
 
@@ -62,8 +62,8 @@ namespace ZalnoRa.ServiceClients
                 string url = Utils.Settings.ApiUrlHost + "Common/GetSliders?languageCode=" + Utils.Settings.TwoLetterISOLanguage;
                 HttpResponseMessage response = await client.GetAsync(url);
                 var content = response.Content.ReadAsStringAsync().Result;
-                SliderResponse vm = JsonConvert.DeserializeObject<SliderResponse>(content);
-                return vm;
+                SliderResponse sliderResponse = JsonConvert.DeserializeObject<SliderResponse>(content);
+                return sliderResponse;
             }
         }
 
@@ -77,8 +77,8 @@ namespace ZalnoRa.ServiceClients
                 string url = Utils.Settings.ApiUrlHost + "Common/GetPublicKey";
                 HttpResponseMessage response = await client.GetAsync(url);
                 var content = response.Content.ReadAsStringAsync().Result;
-                PublicKeyResponse vm = JsonConvert.DeserializeObject<PublicKeyResponse>(content);
-                return vm;
+                PublicKeyResponse publicKeyResponse = JsonConvert.DeserializeObject<PublicKeyResponse>(content);
+                return publicKeyResponse;
             }
         }
 
@@ -90,8 +90,8 @@ namespace ZalnoRa.ServiceClients
                 string url = Utils.Settings.ApiUrlHost + "Common/GetExportNumbers?languageCode=" + Utils.Settings.TwoLetterISOLanguage;
                 HttpResponseMessage response = await client.GetAsync(url);
                 var content = response.Content.ReadAsStringAsync().Result;
-                ExportNumberResponse vm = JsonConvert.DeserializeObject<ExportNumberResponse>(content);
-                return vm;
+                ExportNumberResponse exportNumberResponse = JsonConvert.DeserializeObject<ExportNumberResponse>(content);
+                return exportNumberResponse;
             }
         }
 
@@ -106,8 +106,8 @@ namespace ZalnoRa.ServiceClients
                 HttpContent httpContent = new StringContent(JsonConvert.SerializeObject(searchMagazineDTO), Encoding.UTF8, "application/json");
                 HttpResponseMessage response = await client.PostAsync(url, httpContent);
                 var content = response.Content.ReadAsStringAsync().Result;
-                MagazineResponse vm = JsonConvert.DeserializeObject<MagazineResponse>(content);
-                return vm;
+                MagazineResponse magazineResponse = JsonConvert.DeserializeObject<MagazineResponse>(content);
+                return magazineResponse;
             }
         }
 
@@ -121,8 +121,8 @@ namespace ZalnoRa.ServiceClients
                 string url = Utils.Settings.ApiUrlHost + "Common/GetResearchesAndReports";
                 HttpResponseMessage response = await client.GetAsync(url);
                 var content = response.Content.ReadAsStringAsync().Result;
-                GenericItemResponse vm = JsonConvert.DeserializeObject<GenericItemResponse>(content);
-                return vm;
+                GenericItemResponse genericItemResponse = JsonConvert.DeserializeObject<GenericItemResponse>(content);
+                return genericItemResponse;
             }
         }
 
@@ -135,8 +135,8 @@ namespace ZalnoRa.ServiceClients
                 string url = Utils.Settings.ApiUrlHost + "Common/GetAssociations?languageCode=" + Utils.Settings.TwoLetterISOLanguage;
                 HttpResponseMessage response = await client.GetAsync(url);
                 var content = response.Content.ReadAsStringAsync().Result;
-                GenericItemResponse vm = JsonConvert.DeserializeObject<GenericItemResponse>(content);
-                return vm;
+                GenericItemResponse genericItemResponse = JsonConvert.DeserializeObject<GenericItemResponse>(content);
+                return genericItemResponse;
             }
         }
 
@@ -146,15 +146,15 @@ namespace ZalnoRa.ServiceClients
         /// </summary>
         public async Task<PasswordResponse> ChangePassword(PasswordDTO passwordDTO)
         {
-            PasswordResponse vm = new PasswordResponse();
+            PasswordResponse passwordResponse = new PasswordResponse();
             using (HttpClient client = new HttpClient())
             {
                 string url = Utils.Settings.ApiUrlHost + "Common/SendPasswordRecoveryMail";
                 HttpContent httpContent = new StringContent(JsonConvert.SerializeObject(passwordDTO), Encoding.UTF8, "application/json");
                 HttpResponseMessage response = await client.PostAsync(url, httpContent);
                 var content = response.Content.ReadAsStringAsync().Result;
-                vm = JsonConvert.DeserializeObject<PasswordResponse>(content);
-                return vm;
+                passwordResponse = JsonConvert.DeserializeObject<PasswordResponse>(content);
+                return passwordResponse;
             }
         }
 
@@ -236,8 +236,8 @@ namespace ZalnoRa.ServiceClients
                 string url = Utils.Settings.ApiUrlHost + "Common/GetResearchGroups";
                 HttpResponseMessage response = await client.GetAsync(url);
                 var content = response.Content.ReadAsStringAsync().Result;
-                GenericItemGroupResponse genericItemResponse = JsonConvert.DeserializeObject<GenericItemGroupResponse>(content);
-                return genericItemResponse;
+                GenericItemGroupResponse genericItemGroupResponse = JsonConvert.DeserializeObject<GenericItemGroupResponse>(content);
+                return genericItemGroupResponse;
             }
         }
 
@@ -298,28 +298,28 @@ namespace ZalnoRa.ServiceClients
 
                     var storeInformationSettingsContent = storeInformationSettingsResponse.Content.ReadAsStringAsync().Result;
 
-                    StoreInformationSettingsResponse vm = JsonConvert.DeserializeObject<StoreInformationSettingsResponse>(storeInformationSettingsContent);
+                    StoreInformationSettingsResponse storeInformationSettings = JsonConvert.DeserializeObject<StoreInformationSettingsResponse>(storeInformationSettingsContent);
 
                     twitterDTO.Tweets = tweetsData;
                     // 8000 is the fallback kept whenever the settings response, its Result or its
                     // TwitterCarouselTimeout is missing; a value from the server replaces it.
                     twitterDTO.TwitterCarouselTimeout = 8000;
-                    if (vm != null && vm.Result != null)
+                    if (storeInformationSettings != null && storeInformationSettings.Result != null)
                     {
-                        if (vm.Result.TwitterCarouselTimeout.HasValue)
+                        if (storeInformationSettings.Result.TwitterCarouselTimeout.HasValue)
                         {
-                            twitterDTO.TwitterCarouselTimeout = vm.Result.TwitterCarouselTimeout;
+                            twitterDTO.TwitterCarouselTimeout = storeInformationSettings.Result.TwitterCarouselTimeout;
                         }
                         // Each hour is written to the static Settings only when the server sends
                         // it. A missing value leaves the previous setting in place, and code that
                         // reads Settings sees the new hours once this call completes.
-                        if (vm.Result.LiveSupportStartHour.HasValue)
+                        if (storeInformationSettings.Result.LiveSupportStartHour.HasValue)
                         {
-                            Utils.Settings.LiveSupportStartHour = vm.Result.LiveSupportStartHour.Value;
+                            Utils.Settings.LiveSupportStartHour = storeInformationSettings.Result.LiveSupportStartHour.Value;
                         }
-                        if (vm.Result.LiveSupportEndHour.HasValue)
+                        if (storeInformationSettings.Result.LiveSupportEndHour.HasValue)
                         {
-                            Utils.Settings.LiveSupportEndHour = vm.Result.LiveSupportEndHour.Value;
+                            Utils.Settings.LiveSupportEndHour = storeInformationSettings.Result.LiveSupportEndHour.Value;
                         }
                     }
                 }
@@ -343,8 +343,8 @@ namespace ZalnoRa.ServiceClients
                 string url = Utils.Settings.ApiUrlHost + "Common/GetMobilePopup";
                 HttpResponseMessage response = await client.GetAsync(url);
                 var content = response.Content.ReadAsStringAsync().Result;
-                MobilePopupResponse vm = JsonConvert.DeserializeObject<MobilePopupResponse>(content);
-                return vm;
+                MobilePopupResponse mobilePopupResponse = JsonConvert.DeserializeObject<MobilePopupResponse>(content);
+                return mobilePopupResponse;
             }
         }
 

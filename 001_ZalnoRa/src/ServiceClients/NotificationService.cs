@@ -39,8 +39,8 @@ namespace ZalnoRa.ServiceClients
 				// The body is parsed whatever the status code; a reply that is not JSON of this
 				// shape makes DeserializeObject throw.
 				var content = response.Content.ReadAsStringAsync().Result;
-				GetProfileResponse countryDataResponse = JsonConvert.DeserializeObject<GetProfileResponse>(content);
-				return countryDataResponse;
+				GetProfileResponse profileResponse = JsonConvert.DeserializeObject<GetProfileResponse>(content);
+				return profileResponse;
 			}
 		}
 
@@ -59,8 +59,8 @@ namespace ZalnoRa.ServiceClients
 										"application/json");
 				HttpResponseMessage response = await client.PostAsync(url, httpContent);
 				var content = response.Content.ReadAsStringAsync().Result;
-				NotificationGroupResponse countryDataResponse = JsonConvert.DeserializeObject<NotificationGroupResponse>(content);
-				return countryDataResponse;
+				NotificationGroupResponse groupResponse = JsonConvert.DeserializeObject<NotificationGroupResponse>(content);
+				return groupResponse;
 			}
 		}
 
@@ -121,8 +121,8 @@ namespace ZalnoRa.ServiceClients
 										"application/json");
 				HttpResponseMessage response = await client.PostAsync(url, httpContent);
 				var content = response.Content.ReadAsStringAsync().Result;
-				NotificationGroupResponse countryDataResponse = JsonConvert.DeserializeObject<NotificationGroupResponse>(content);
-				return countryDataResponse;
+				NotificationGroupResponse categoryResponse = JsonConvert.DeserializeObject<NotificationGroupResponse>(content);
+				return categoryResponse;
 			}
 		}
 

@@ -36,7 +36,7 @@ namespace ZalnoRa.ServiceClients
         public async System.Threading.Tasks.Task<Result> IsCurrentUserProfileRequirementsMet(String DeviceCode, bool isTaxNumberNeeded = false)
         {
             GetProfileResponse getProfileResponse = await GetUserProfile(new RegisterDTO() { DeviceCode = DeviceCode, ReRegister = true });
-            Result rr = new Result();
+            Result result = new Result();
             var ci = getProfileResponse.Result.CustomerInfo;
 
             // All four contact fields must hold a non-whitespace value. A value of only spaces
@@ -47,22 +47,22 @@ namespace ZalnoRa.ServiceClients
                    !String.IsNullOrWhiteSpace(ci.Email)
                    )
             {
-                rr.Success = true;
+                result.Success = true;
             }
 
             //if tax number is also required
-            if (isTaxNumberNeeded && rr.Success)
+            if (isTaxNumberNeeded && result.Success)
             {
                 if (!String.IsNullOrWhiteSpace(ci.CompanyTaxNumber))
                 {
-                    rr.Success = true;
+                    result.Success = true;
                 }
                 else
                 {
-                    rr.Success = false;
+                    result.Success = false;
                 }
             }
-            return rr;
+            return result;
 
         }
 

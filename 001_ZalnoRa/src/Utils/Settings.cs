@@ -44,10 +44,10 @@ namespace ZalnoRa.Utils
 		/// Getters only return defaults and never write them, so a width of 400 and height of 800
 		/// apply until something assigns the property.
 		/// </summary>
-		private static readonly int ScreenWidthDefault = (int)400;
+		private static readonly int ScreenWidthDefault = 400;
 
 		private const string ScreenHeightKey = "Screen_Height";
-		private static readonly int ScreenHeightDefault = (int)800;
+		private static readonly int ScreenHeightDefault = 800;
 
 		// Login Key for current user
 		private const string LoginKey = "isLogin";
@@ -89,11 +89,11 @@ namespace ZalnoRa.Utils
 		/// <summary>
 		/// Both file ids read as 0 until an id is stored.
 		/// </summary>
-		private static readonly int FairSupFileIdDefault = (int)0;
+		private static readonly int FairSupFileIdDefault = 0;
 
 		// Gets or sets the File id of Gov support, taken from backend 
 		private const string GovSupFileIdKey = "GovSupFile_id";
-        private static readonly int GovSupFileIdDefault = (int)0;
+        private static readonly int GovSupFileIdDefault = 0;
 
         // Notification key
         private const string NotificationReceivedKey = "NotificationReceived";
@@ -166,7 +166,7 @@ namespace ZalnoRa.Utils
 		/// <summary>
 		/// Returned until a font size is stored.
 		/// </summary>
-		private static readonly int FontSizeDefault = (int)13;
+		private static readonly int FontSizeDefault = 13;
 
 		// Gets or sets the required device configuration code for server. 
 		private const string DeviceCodeKey = "device_code_key";

@@ -78,7 +78,7 @@ namespace ZalnoRa.ViewModels
                     DateTime dateTime = DateTime.Parse(tcmbRate);                    
                     // Day and month have no leading zeros, so day 5 of month 3 starts "5/3/". The
                     // result has no space, so Split returns it whole.
-                    return string.Format("{0}/{1}/{2}", dateTime.Date.Day, dateTime.Date.Month, dateTime.Date.Year).ToString().Split(' ')[0];
+                    return string.Format("{0}/{1}/{2}", dateTime.Date.Day, dateTime.Date.Month, dateTime.Date.Year).Split(' ')[0];
                 }
                 return "BELİRTİLMEMİŞ";
             }
@@ -99,7 +99,7 @@ namespace ZalnoRa.ViewModels
                 if (!string.IsNullOrWhiteSpace(dateExamined))
                 {
                     DateTime dateTime = DateTime.Parse(dateExamined);
-                    return string.Format("{0}/{1}/{2}", dateTime.Date.Day, dateTime.Date.Month, dateTime.Date.Year).ToString().Split(' ')[0];
+                    return string.Format("{0}/{1}/{2}", dateTime.Date.Day, dateTime.Date.Month, dateTime.Date.Year).Split(' ')[0];
                 }
                 return "BELİRTİLMEMİŞ";
             }
@@ -120,7 +120,7 @@ namespace ZalnoRa.ViewModels
                 if (!string.IsNullOrWhiteSpace(applicationDate))
                 {
                     DateTime dateTime = DateTime.Parse(applicationDate);
-                    return string.Format("{0}/{1}/{2}", dateTime.Date.Day, dateTime.Date.Month, dateTime.Date.Year).ToString().Split(' ')[0];
+                    return string.Format("{0}/{1}/{2}", dateTime.Date.Day, dateTime.Date.Month, dateTime.Date.Year).Split(' ')[0];
                 }
                 return "BELİRTİLMEMİŞ";
             }

@@ -106,7 +106,7 @@ namespace ZalnoRa.ViewModels
             {
                 // Created once on first read and reused. The command argument is expected to be a
                 // PCategoryInfo.
-                return tapCategoryCommand ?? (tapCategoryCommand = new Command<PCategoryInfo>(async (oModel) => await FilterCategory(oModel)));
+                return tapCategoryCommand ?? (tapCategoryCommand = new Command<PCategoryInfo>(async (category) => await FilterCategory(category)));
             }
         }
 

@@ -52,7 +52,7 @@ namespace XamarinForms.Views
 				bodyLabel.SetBinding(Label.TextProperty, "Text");
 				profilePicture.SetBinding(Image.SourceProperty, "ImageUrl");
 				mediaImage.SetBinding(Image.SourceProperty, "MediaUrl");
-				var viewWell = new ViewCell
+				var viewCell = new ViewCell
 				{
 					View = new StackLayout
 					{
@@ -72,7 +72,7 @@ namespace XamarinForms.Views
 						}
 					}
 				};
-				return viewWell;
+				return viewCell;
 			});
 			// Uneven rows let each cell take its own height, since text length and media image
 			// differ from tweet to tweet.
