@@ -30,11 +30,11 @@ namespace ZalnoRa.Tests
             Assert.Contains("Birlik Dergisi - Sayı : 12", issues);
             Assert.DoesNotContain("Union Magazine", issues);
 
-            var empty = Run("search AnnouncmentSearchBar");
+            var empty = Run("search MagazineSearchBar");
             Assert.DoesNotContain("[crash]", empty);
             Assert.Contains("Sayı : 10", empty);
 
-            var found = Run("type AnnouncmentSearchBar 11", "search AnnouncmentSearchBar");
+            var found = Run("type MagazineSearchBar 11", "search MagazineSearchBar");
             Assert.Contains("Birlik Dergisi - Sayı : 11", found);
             Assert.DoesNotContain("Sayı : 12", found);
 

@@ -82,8 +82,6 @@ namespace ZalnoRa.Pages
         }
         async void QRScanner_Tapped(object sender, EventArgs e)
         {
-            var s = (StackLayout)sender;
-
             var options = new MobileBarcodeScanningOptions
             {
                 PossibleFormats = new List<ZXing.BarcodeFormat>

@@ -58,7 +58,7 @@ namespace ZalnoRa.Pages
             {
                 LoadingIndicator.IsRunning = true;
 
-                GetSectorsDTO listview = args.Item as GetSectorsDTO;
+                GetSectorsDTO selectedSector = args.Item as GetSectorsDTO;
 
                 // Without a device code nothing is posted, but the page still closes.
                 if (DeviceCode != "")
@@ -66,7 +66,7 @@ namespace ZalnoRa.Pages
                     NewSectorDTO newSector = new NewSectorDTO
                     {
                         DeviceCode = DeviceCode,
-                        SectorId = listview.Id,
+                        SectorId = selectedSector.Id,
                         Status = true,
                     };
 

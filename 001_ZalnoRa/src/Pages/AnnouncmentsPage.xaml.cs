@@ -387,18 +387,18 @@ namespace ZalnoRa.Pages
 
             if (announcmentObject.IsFavorite)
             {
-                bool isFavoriteSet = await SetAnnouncmentFavoriteDetail(false, announcmentObject.Id);
+                bool isFavoriteRemoved = await SetAnnouncmentFavoriteDetail(false, announcmentObject.Id);
                 SetActivityIndicator(false);
-                if (isFavoriteSet)
+                if (isFavoriteRemoved)
                 {
                     SetListItemFavoriteType(announcmentObject.Id, false);
                 }
             }
             else
             {
-                bool isNotFavoriteSet = await SetAnnouncmentFavoriteDetail(true, announcmentObject.Id);
+                bool isFavoriteAdded = await SetAnnouncmentFavoriteDetail(true, announcmentObject.Id);
                 SetActivityIndicator(false);
-                if (isNotFavoriteSet)
+                if (isFavoriteAdded)
                 {
                     announcmentObject.FontAttribute = FontAttributes.None;
                     SetListItemFavoriteType(announcmentObject.Id, true);
@@ -455,9 +455,9 @@ namespace ZalnoRa.Pages
 
         private async void ShareImageClicked(object sender, EventArgs e)
         {
-            AnnouncmentObject obj = (AnnouncmentObject)(sender as Image).BindingContext;
+            AnnouncmentObject announcmentObject = (AnnouncmentObject)(sender as Image).BindingContext;
             // The shared text is the title, a space and the item's Url.
-            string text = obj.Title + " " + obj.Url;
+            string text = announcmentObject.Title + " " + announcmentObject.Url;
             var message = new Plugin.Share.Abstractions.ShareMessage { Text = text };
             await Plugin.Share.CrossShare.Current.Share(message);
         }
@@ -469,18 +469,18 @@ namespace ZalnoRa.Pages
 
             if (announcmentObject.IsFavorite)
             {
-                bool isFavoriteSet = await SetAnnouncmentFavoriteDetail(false, announcmentObject.Id);
+                bool isFavoriteRemoved = await SetAnnouncmentFavoriteDetail(false, announcmentObject.Id);
                 SetActivityIndicator(false);
-                if (isFavoriteSet)
+                if (isFavoriteRemoved)
                 {
                     SetListItemFavoriteType(announcmentObject.Id, false);
                 }
             }
             else
             {
-                bool isNotFavoriteSet = await SetAnnouncmentFavoriteDetail(true, announcmentObject.Id);
+                bool isFavoriteAdded = await SetAnnouncmentFavoriteDetail(true, announcmentObject.Id);
                 SetActivityIndicator(false);
-                if (isNotFavoriteSet)
+                if (isFavoriteAdded)
                 {
                     announcmentObject.FontAttribute = FontAttributes.None;
                     SetListItemFavoriteType(announcmentObject.Id, true);
@@ -508,11 +508,11 @@ namespace ZalnoRa.Pages
             if (Settings.MessageIdTemp > 0)
             {
                 Settings.MessageIdTemp = 0;
-                var masterDetailPage = Application.Current;
+                var application = Application.Current;
                 NavigationPage navigationPage = new NavigationPage(new MasterMainPage());
                 navigationPage.BackgroundColor = Color.FromHex("#1A1E83");
                 navigationPage.BarTextColor = Color.FromHex("#FFFFFF");
-                masterDetailPage.MainPage = navigationPage;
+                application.MainPage = navigationPage;
             }
             else
             {

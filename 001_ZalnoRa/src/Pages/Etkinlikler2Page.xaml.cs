@@ -215,11 +215,11 @@ namespace ZalnoRa.Pages
         {                        
             // Each arrow is hidden at its boundary: the previous arrow at January and the next
             // arrow at December.
-            bool monthNil = selectedMonth > 1;
-            PrevMonth.IsVisible = monthNil;
+            bool hasPreviousMonth = selectedMonth > 1;
+            PrevMonth.IsVisible = hasPreviousMonth;
 
-            bool monthMax = selectedMonth < 12;
-            NextMonth.IsVisible = monthMax;
+            bool hasNextMonth = selectedMonth < 12;
+            NextMonth.IsVisible = hasNextMonth;
         }
 
         /// <summary>

@@ -103,20 +103,17 @@ namespace ZalnoRa.Pages
         /// </summary>
         private string CutShortDescriptionToPlainText(string DescriptionToPlainText)
         {
-            var cuttedShortStringValue = "";
-            cuttedShortStringValue = DescriptionToPlainText.Substring(0, 150) + "...";
-
-            return cuttedShortStringValue;
+            return DescriptionToPlainText.Substring(0, 150) + "...";
         }
 
         private void SetListViewItems(SearchAnnouncmentResponse announcmentResponse)
         {
-            var annTest = announcmentResponse.Result;
+            var announcments = announcmentResponse.Result;
 
             // An empty page shows the "no favorites" view only when no earlier page filled the list.
-            if (annTest.Count() > 0)
+            if (announcments.Count() > 0)
             {
-                foreach (var item in annTest)
+                foreach (var item in announcments)
                 {
                     string CreatedOn = item.CreatedOn;
                     // CreatedOn is read as space-separated parts: the first is the day, the second
@@ -125,12 +122,12 @@ namespace ZalnoRa.Pages
                     item.DayName = CreatedOn.Split(new char[] { ' ' })[1];
                     item.MonthName = CreatedOn.Substring(CreatedOn.LastIndexOf(' ') + 1);
 
-                    var stringCutDescription = item.DescriptionToPlainText;
+                    var descriptionToPlainText = item.DescriptionToPlainText;
                     // Only texts longer than 150 are cut, which keeps
                     // CutShortDescriptionToPlainText from being given a shorter string.
-                    if (stringCutDescription.Length > 150)
+                    if (descriptionToPlainText.Length > 150)
                     {
-                        item.DescriptionToPlainText = CutShortDescriptionToPlainText(stringCutDescription);
+                        item.DescriptionToPlainText = CutShortDescriptionToPlainText(descriptionToPlainText);
                     }
                     else
                     {
@@ -143,7 +140,7 @@ namespace ZalnoRa.Pages
                 }
 
                 // Shown while pages come full (25 items), so a shorter last page hides it.
-                LoadMoreButton.IsVisible = annTest.Count() >= 25;
+                LoadMoreButton.IsVisible = announcments.Count() >= 25;
             }
             else
             {
@@ -231,9 +228,9 @@ namespace ZalnoRa.Pages
             var menuItem = (MenuItem)sender;
             var announcmentObject = menuItem.CommandParameter as AnnouncmentObject;
 
-            var isAnnoucntmentFavoriteSet = await SetAnnouncmentFavoriteDetail(announcmentObject.Id);
+            var isFavoriteRemoved = await SetAnnouncmentFavoriteDetail(announcmentObject.Id);
 
-            if (isAnnoucntmentFavoriteSet == true)
+            if (isFavoriteRemoved == true)
             {
                 RemoveItemFromFavoritesList(announcmentObject.Id);
             }
@@ -297,12 +294,12 @@ namespace ZalnoRa.Pages
         private async void FavoriteImageClicked(object sender, EventArgs e)
         {
             LoadingIndicator.IsRunning = true;
-            var announcmentItem = (Image)sender;
-            var announcmentToSave = (AnnouncmentObject)announcmentItem.BindingContext;
+            var image = (Image)sender;
+            var announcmentToSave = (AnnouncmentObject)image.BindingContext;
 
-            var isAnnoucntmentFavoriteSet = await SetAnnouncmentFavoriteDetail(announcmentToSave.Id);
+            var isFavoriteRemoved = await SetAnnouncmentFavoriteDetail(announcmentToSave.Id);
 
-            if (isAnnoucntmentFavoriteSet == true)
+            if (isFavoriteRemoved == true)
             {
                 RemoveItemFromFavoritesList(announcmentToSave.Id);
             }

@@ -73,22 +73,22 @@ namespace ZalnoRa.Pages
 
         private async void GetAllFilterCategories()
         {
-            var notGroupsResult = await notificationService.GetAllNotificationCategories(customerInfo);
+            var categoriesResult = await notificationService.GetAllNotificationCategories(customerInfo);
             // With no response or no list the empty list is kept, so the code below counts nothing.
-            notCategoryItems = notGroupsResult?.Result ?? notCategoryItems;
+            notCategoryItems = categoriesResult?.Result ?? notCategoryItems;
 
-            if (notGroupsResult != null && notCategoryItems != null)
+            if (categoriesResult != null && notCategoryItems != null)
             {
                 foreach (var item in notCategoryItems)
                 {
                     // FirstOrDefault returns 0 when nothing matches, so a category whose Id is 0
                     // is never seen as selected.
-                    var isInNotificationGroup = notificationCategoryIDs.Where(x => x == item.Id).FirstOrDefault();
+                    var selectedCategoryId = notificationCategoryIDs.Where(x => x == item.Id).FirstOrDefault();
 
                     // With no saved IDs the server's own IsSelectedByUser values are kept.
                     if (notificationCategoryIDs.Count() != 0)
                     {
-                        if (isInNotificationGroup != 0)
+                        if (selectedCategoryId != 0)
                         {
                             item.IsSelectedByUser = true;
                         }

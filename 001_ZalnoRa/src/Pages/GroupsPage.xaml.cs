@@ -90,20 +90,17 @@ namespace ZalnoRa.Pages
         }
         async Task IsCurrentUserMetRequirements()
         {
-            Result result = new Result();
-            result.Success = false;
-
             if (!string.IsNullOrWhiteSpace(Settings.DeviceCode))
             {
                 // The check uses the same code as the web view's query string: device code,
                 // underscore, public key.
                 string DeviceCode = Settings.DeviceCode + "_" + Settings.PublicKey;
 
-                var result2 = await userService.IsCurrentUserProfileRequirementsMet(DeviceCode, false);
+                var result = await userService.IsCurrentUserProfileRequirementsMet(DeviceCode, false);
 
                 // An incomplete profile sends the user to the profile page or to the main page,
                 // with no option to stay.
-                if (result2.Success == false)
+                if (result.Success == false)
                 {
                     var userResult = await DisplayAlert(AppResources.Warning, AppResources.ProfileInfoIsNeededToContinueThisPage, AppResources.Update, AppResources.Close);
 
@@ -167,8 +164,7 @@ namespace ZalnoRa.Pages
         }
         string GetDeviceCode()
         {
-            string Name = Settings.DeviceCode + "_" + Settings.PublicKey;
-            return Name;
+            return Settings.DeviceCode + "_" + Settings.PublicKey;
         }
         async void MobileLogActionInsert()
         {
@@ -180,7 +176,7 @@ namespace ZalnoRa.Pages
                     DeviceCode = Settings.DeviceCode + "_" + Settings.PublicKey,
                     MenuSystemName = "group"
                 };
-                var result = await userService.MobileLogActionInsert(model);
+                await userService.MobileLogActionInsert(model);
             }
 
         }

@@ -36,7 +36,7 @@ namespace ZalnoRa.Pages
             vm = new MagazineListViewModel();
             Title = AppResources.Magazines + ": " + magazineGroupTitle;
             BindingContext = vm;
-            Helper.InitializeSearchBar(AnnouncmentSearchBar);
+            Helper.InitializeSearchBar(MagazineSearchBar);
         }
         protected override async void OnAppearing()
         {
@@ -59,15 +59,15 @@ namespace ZalnoRa.Pages
         {
             // Filtering starts at three characters; shorter or blank text restores the full list
             // instead.
-            if (!string.IsNullOrWhiteSpace(AnnouncmentSearchBar.Text) && AnnouncmentSearchBar.Text.Length > 2)
+            if (!string.IsNullOrWhiteSpace(MagazineSearchBar.Text) && MagazineSearchBar.Text.Length > 2)
             {
                 LoadingIndicator.IsRunning = true;
                 // SearchName is recorded, but the filtering below works only on the already loaded
                 // list.
-                searchMagazineDTO.SearchName = AnnouncmentSearchBar.Text;
+                searchMagazineDTO.SearchName = MagazineSearchBar.Text;
                 // Both sides are upper-cased with the invariant culture, so matching ignores case
                 // regardless of device locale.
-                var items = _magazineList.Where(x => (x.Name.ToUpperInvariant().Contains(AnnouncmentSearchBar.Text.ToUpperInvariant())));
+                var items = _magazineList.Where(x => (x.Name.ToUpperInvariant().Contains(MagazineSearchBar.Text.ToUpperInvariant())));
                 vm.MagazineData = new System.Collections.ObjectModel.ObservableCollection<MagazineInfo>(items);
             }
             else
@@ -82,9 +82,9 @@ namespace ZalnoRa.Pages
 
         private void SearchButtonPressed(object sender, EventArgs e)
         {
-            searchMagazineDTO.SearchName = AnnouncmentSearchBar.Text;
+            searchMagazineDTO.SearchName = MagazineSearchBar.Text;
             // Unlike text change, this filters at any length; Text being null here would throw.
-            var items = _magazineList.Where(x => (x.Name.ToUpperInvariant().Contains(AnnouncmentSearchBar.Text.ToUpperInvariant())));
+            var items = _magazineList.Where(x => (x.Name.ToUpperInvariant().Contains(MagazineSearchBar.Text.ToUpperInvariant())));
             vm.MagazineData = new System.Collections.ObjectModel.ObservableCollection<MagazineInfo>(items);
         }
 
@@ -102,16 +102,16 @@ namespace ZalnoRa.Pages
 
         private async Task IsCurrentUserMetRequirements()
         {
-            Result resultViewModel = new Result();
-            resultViewModel.Success = false;
+            Result result = new Result();
+            result.Success = false;
             // The profile check runs only once a device code exists; otherwise Success stays false
             // with no prompt.
             if (!string.IsNullOrWhiteSpace(ZalnoRa.Utils.Settings.DeviceCode))
             {
                 // The lookup key is the device code and public key joined by an underscore.
                 string keys = Settings.DeviceCode + "_" + Settings.PublicKey;
-                resultViewModel = await userService.IsCurrentUserProfileRequirementsMet(keys, false);
-                if (!resultViewModel.Success)
+                result = await userService.IsCurrentUserProfileRequirementsMet(keys, false);
+                if (!result.Success)
                 {
                     // Accepting opens the profile page; declining pushes the main page on top of
                     // this one.

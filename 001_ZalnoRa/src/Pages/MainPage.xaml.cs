@@ -127,8 +127,7 @@ namespace ZalnoRa.Pages
 			{
 				if (sliderDTO.Result.SliderCarouselTimeout != null)
 				{
-					// The timeout value is cast to int, so any fractional part is dropped.
-					vm.SliderTimeout = (int)sliderDTO.Result.SliderCarouselTimeout.Value;
+					vm.SliderTimeout = sliderDTO.Result.SliderCarouselTimeout.Value;
 				}
 				foreach (SliderInfo item in sliderDTO.Result.SliderInfo)
 				{
@@ -164,7 +163,7 @@ namespace ZalnoRa.Pages
 			{
 				if (financeDTO.Result.CurrencyCarouselTimeout != null)
 				{
-					vm.CurrencyTimeout = (int)financeDTO.Result.CurrencyCarouselTimeout.Value;
+					vm.CurrencyTimeout = financeDTO.Result.CurrencyCarouselTimeout.Value;
 				}
 				List<AAFinanceData> financeData = new List<AAFinanceData>();
 				for (int i = 0; i < 2; i++)
@@ -195,12 +194,11 @@ namespace ZalnoRa.Pages
 			TwitterDTO twitterDTO = await commonService.GetTweets();
 			if (twitterDTO != null)
 			{
-				var result = twitterDTO;
-				if (result.TwitterCarouselTimeout != null)
+				if (twitterDTO.TwitterCarouselTimeout != null)
 				{
-					vm.TwitterTimeout = (int)result.TwitterCarouselTimeout.Value;
+					vm.TwitterTimeout = twitterDTO.TwitterCarouselTimeout.Value;
 				}
-				vm.TweetsData = new ObservableCollection<Tweet>(result.Tweets);
+				vm.TweetsData = new ObservableCollection<Tweet>(twitterDTO.Tweets);
 			}
 		}
 		public async Task GetMobilePopup()
@@ -237,7 +235,7 @@ namespace ZalnoRa.Pages
 			{
 				if (exportNumbersDTO.Result.ExportNumbersCarouselTimeout != null)
 				{
-					vm.ExportNumbersTimeout = (int)exportNumbersDTO.Result.ExportNumbersCarouselTimeout.Value;
+					vm.ExportNumbersTimeout = exportNumbersDTO.Result.ExportNumbersCarouselTimeout.Value;
 				}
 				vm.ExportNumbersData = new ObservableCollection<ExportNumberDTO>(exportNumbersDTO.Result.ExportNumberModels);
 			}
@@ -304,8 +302,8 @@ namespace ZalnoRa.Pages
 		{
 			MobileLogActionInsert("sliderclick");
 			// The handler expects the tapped element to be a Grid bound to a CarouselData.
-			var viewCell = sender as Grid;
-			var carouselData = viewCell.BindingContext as CarouselData;
+			var grid = sender as Grid;
+			var carouselData = grid.BindingContext as CarouselData;
 			// An announcement id takes precedence over a URL, and an item with neither does
 			// nothing beyond the log call.
 			if (carouselData.AnnouncementId != null)

@@ -78,19 +78,19 @@ namespace ZalnoRa.Pages
 
             int workTimeNow = 0;
             // Office hours are judged in Istanbul time whatever the device zone.
-            TimeZoneInfo cstZone = TimeZoneInfo.FindSystemTimeZoneById("Europe/Istanbul");
-            DateTime cstTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, cstZone);
+            TimeZoneInfo istanbulZone = TimeZoneInfo.FindSystemTimeZoneById("Europe/Istanbul");
+            DateTime istanbulTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, istanbulZone);
             // If the hour text can't be parsed, the device's local hour is used instead.
             try
             {
-                workTimeNow = Convert.ToInt32(cstTime.ToString("HH"));
+                workTimeNow = Convert.ToInt32(istanbulTime.ToString("HH"));
             }
             catch (Exception)
             {
                 workTimeNow = DateTime.Now.Hour;
             }
             // The weekend check uses the Istanbul day too.
-            if ((cstTime.DayOfWeek == DayOfWeek.Saturday) || (cstTime.DayOfWeek == DayOfWeek.Sunday))
+            if ((istanbulTime.DayOfWeek == DayOfWeek.Saturday) || (istanbulTime.DayOfWeek == DayOfWeek.Sunday))
             {
                 await DisplayAlert("Dikkat", Settings.TwoLetterISOLanguage == "tr" ? "Şu anda mesai saatleri dışındayız. Eğer iletişim formumuzu kullanarak bize mesaj bırakırsanız size en kısa zamanda yardımcı olabiliriz." : "There are no agents available right now to take your call. Please leave a message from our contact form and we will reply by email.", "Tamam");
                 await Navigation.PushAsync(new WebViewerPage("https://www.exampleorg.example/tr/contact-form.html?m=1", ZalnoRa.Resources.AppResources.LiveSupport), false);
@@ -110,9 +110,9 @@ namespace ZalnoRa.Pages
                 }
                 else
                 {
-                    var str = Settings.TwoLetterISOLanguage == "tr" ? "WhatsApp uygulaması telefonunuzda yüklü değil." : "WhatsApp is not installed";
+                    var message = Settings.TwoLetterISOLanguage == "tr" ? "WhatsApp uygulaması telefonunuzda yüklü değil." : "WhatsApp is not installed";
                     var btnOk = Settings.TwoLetterISOLanguage == "tr" ? "Tamam" : "Okey";
-                    await DisplayAlert(Settings.TwoLetterISOLanguage == "tr" ? "Dikkat" : "Warning", str, btnOk);
+                    await DisplayAlert(Settings.TwoLetterISOLanguage == "tr" ? "Dikkat" : "Warning", message, btnOk);
                 }
             }
         }

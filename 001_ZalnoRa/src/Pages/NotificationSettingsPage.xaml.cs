@@ -92,15 +92,15 @@ namespace ZalnoRa.Pages
             NotificationFrequencyItem item = (NotificationFrequencyItem)e.Item;
             ((ListView)sender).SelectedItem = null;
             // Exactly one item ends up checked: the tapped one.
-            foreach (var iItem in notFreqItems)
+            foreach (var frequencyItem in notFreqItems)
             {
-                if (iItem.Id != item.Id)
+                if (frequencyItem.Id != item.Id)
                 {
-                    iItem.IsChecked = false;
+                    frequencyItem.IsChecked = false;
                 }
                 else
                 {
-                    iItem.IsChecked = true;
+                    frequencyItem.IsChecked = true;
                 }
             }
             // The server is told of the change after the list is updated, so a failed call leaves

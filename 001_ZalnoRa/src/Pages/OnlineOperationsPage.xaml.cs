@@ -21,7 +21,7 @@ namespace ZalnoRa.Pages
             userService = new UserServices();
 
             OnlineOperationsPageWebView.Navigating +=OnlineOperationsPageWebViewNavigating;
-            OnlineOperationsPageWebView.Navigated += CommunicationPageWebViewNavigated;
+            OnlineOperationsPageWebView.Navigated += OnlineOperationsPageWebViewNavigated;
         }
 
         protected override void OnAppearing()
@@ -36,7 +36,7 @@ namespace ZalnoRa.Pages
             // Not awaited; the log call and the profile check run alongside the page load.
             IsCurrentUserMetRequirements();
         }
-        void CommunicationPageWebViewNavigated(object sender, WebNavigatedEventArgs e)
+        void OnlineOperationsPageWebViewNavigated(object sender, WebNavigatedEventArgs e)
         {
             LoadingIndicator.IsRunning = false;
         }

@@ -18,7 +18,7 @@ namespace ZalnoRa.Pages
             Title = AppResources.LiveSupport;
 
             OnlineSupportPageWebView.Navigating += OnlineSupportPageWebViewNavigating;
-            OnlineSupportPageWebView.Navigated += CommunicationPageWebViewNavigated;
+            OnlineSupportPageWebView.Navigated += OnlineSupportPageWebViewNavigated;
         }
 
         protected override void OnAppearing()
@@ -29,7 +29,7 @@ namespace ZalnoRa.Pages
             // support site from its start.
             OnlineSupportPageWebView.Source = Url;
         }
-        void CommunicationPageWebViewNavigated(object sender, WebNavigatedEventArgs e)
+        void OnlineSupportPageWebViewNavigated(object sender, WebNavigatedEventArgs e)
         {
             LoadingIndicator.IsRunning = false;
         }

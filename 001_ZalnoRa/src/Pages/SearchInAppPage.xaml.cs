@@ -141,16 +141,16 @@ namespace ZalnoRa.Pages
                     await Navigation.PushAsync(new WebViewerPage(url, "DORBEZA-TEB Girişim Evi"));
                     break;
                 case "İnosuit":
-                    string url2 =  String.Format(googleViewerUrl, "https://mobil.exporters.example/media/inosuit.pdf");
-                    await Navigation.PushAsync(new WebViewerPage(url2, "İnosuit"));
+                    string inosuitUrl =  String.Format(googleViewerUrl, "https://mobil.exporters.example/media/inosuit.pdf");
+                    await Navigation.PushAsync(new WebViewerPage(inosuitUrl, "İnosuit"));
                     break;
                 case "İnovalig":
-                    string url3 = String.Format(googleViewerUrl, "https://mobil.exporters.example/media/inovalig.pdf");
-                    await Navigation.PushAsync(new WebViewerPage(url3, "İnovalig"));
+                    string inovaligUrl = String.Format(googleViewerUrl, "https://mobil.exporters.example/media/inovalig.pdf");
+                    await Navigation.PushAsync(new WebViewerPage(inovaligUrl, "İnovalig"));
                     break;
                 case "İnovaDORBEZA":
-                    string url4 = String.Format(googleViewerUrl, "https://mobil.exporters.example/media/inova.pdf");
-                    await Navigation.PushAsync(new WebViewerPage(url4, "İnovaDORBEZA"));
+                    string inovaUrl = String.Format(googleViewerUrl, "https://mobil.exporters.example/media/inova.pdf");
+                    await Navigation.PushAsync(new WebViewerPage(inovaUrl, "İnovaDORBEZA"));
                     break;
                 case "BGH":
                     await Navigation.PushAsync(new WebViewerPage("https://istanbul.unions.example/bgh/", ZalnoRa.Resources.AppResources.BGH_Istanbul));

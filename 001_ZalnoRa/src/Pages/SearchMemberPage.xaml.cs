@@ -11,7 +11,7 @@ namespace ZalnoRa.Pages
 		{
             InitializeComponent();
             string url = "https://www.exporters-association.example/tr/uyelik-sorgulama.html";
-            CommunicationPageWebView.Source = url;
+            SearchMemberPageWebView.Source = url;
 
         }
     }

@@ -17,14 +17,14 @@ namespace ZalnoRa.Pages
 				url = "https://exporters.example/tr/ihracat-ile-ilgili-sikca-sorulan-sorular";	
 			else url = "";
 
-            CommunicationPageWebView.Navigated += CommunicationPageWebViewNavigated;
+            SikcaSorulanSorularPageWebView.Navigated += SikcaSorulanSorularPageWebViewNavigated;
             // Started before the source is set so the spinner covers the first load; Navigated
             // stops it. An empty source loads nothing, so it starts no spinner.
             LoadingIndicator.IsRunning = url != "";
-		    CommunicationPageWebView.Source = url;		    
+		    SikcaSorulanSorularPageWebView.Source = url;		    
 		}
 
-        void CommunicationPageWebViewNavigated(object sender, WebNavigatedEventArgs e)
+        void SikcaSorulanSorularPageWebViewNavigated(object sender, WebNavigatedEventArgs e)
         {
             LoadingIndicator.IsRunning = false;
         }

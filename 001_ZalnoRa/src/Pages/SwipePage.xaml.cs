@@ -50,7 +50,6 @@ namespace ZalnoRa.Pages
 
         public void FinishedDragging(object sender, DraggingEventArgs e)
         {
-            var draggedItem = e.Item;
         }
     }
 }

@@ -28,7 +28,7 @@ namespace ZalnoRa.Pages
             Title = title;
             webViewSource = source;
             _isHtmlSource = isHtmlSource;
-            webView.Navigated += CommunicationPageWebViewNavigated;
+            webView.Navigated += WebViewNavigated;
         }
 
         protected override void OnAppearing()
@@ -50,7 +50,7 @@ namespace ZalnoRa.Pages
                 webView.Source = source;
             }
         }
-        protected void CommunicationPageWebViewNavigated(object sender, WebNavigatedEventArgs e)
+        protected void WebViewNavigated(object sender, WebNavigatedEventArgs e)
         {
             LoadingIndicator.IsRunning = false;
         }

@@ -36,8 +36,8 @@ namespace ZalnoRa.Pages
             _isFile = isFile;
             webViewSource = source;
             _isHtmlSource = isHtmlSource;
-            webView.Navigating += OnlineSupportPageWebViewNavigating;
-            webView.Navigated += CommunicationPageWebViewNavigated;
+            webView.Navigating += WebViewNavigating;
+            webView.Navigated += WebViewNavigated;
         }
 
         protected override void OnAppearing()
@@ -64,7 +64,7 @@ namespace ZalnoRa.Pages
             }
         }
 
-        protected void CommunicationPageWebViewNavigated(object sender, WebNavigatedEventArgs e)
+        protected void WebViewNavigated(object sender, WebNavigatedEventArgs e)
         {
             LoadingIndicator.IsRunning = false;
         }
@@ -87,7 +87,7 @@ namespace ZalnoRa.Pages
             }
         }
 
-        protected async void OnlineSupportPageWebViewNavigating(object sender, WebNavigatingEventArgs e)
+        protected async void WebViewNavigating(object sender, WebNavigatingEventArgs e)
         {
             if (e.Url.ToLower().Contains("youtube"))
             {
